@@ -786,7 +786,7 @@ namespace ZalleDor
 
         private string LookupFullSectionName(string q)
         {
-            for (int counter = 0; 1 < MainWorker.SectionCounter; counter++)
+            for (int counter = 0; counter < LookupSectionAbbreviation.Length; counter++)
             {
                 if (LookupSectionAbbreviation[counter] == q)
                 {

@@ -4,16 +4,10 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using Microsoft.Win32;
 using System.Net;
-using if52839NOS2018TCPIP;
-using CefSharp.WinForms;
-using CefSharp;
-using System.Speech.Synthesis;
-using ZalleDor.CefSharp;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Net.Http;
 using Newtonsoft.Json;
-using NAudio.Wave;
 
 namespace ZalleDor
 {

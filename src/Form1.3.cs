@@ -1,4 +1,3 @@
-using Flex.Smoothlake.FlexLib;
 using System;
 using System.Data.Odbc;
 using System.Data.OleDb;
