@@ -39,5 +39,26 @@ namespace ZalleDor
 
     public class frmNetwork : Form
     {
+        private bool showInTaskbar = true;
+
+        /// <summary>
+        /// Mono makes the window anew, and shows it, when ShowInTaskbar changes, even while the
+        /// form is hidden; a change made while hidden waits until the form shows.
+        /// </summary>
+        public new bool ShowInTaskbar
+        {
+            get { return showInTaskbar; }
+            set
+            {
+                showInTaskbar = value;
+                if (Visible || !IsHandleCreated) { base.ShowInTaskbar = value; }
+            }
+        }
+
+        protected override void OnVisibleChanged(System.EventArgs e)
+        {
+            if (Visible) { base.ShowInTaskbar = showInTaskbar; }
+            base.OnVisibleChanged(e);
+        }
     }
 }
