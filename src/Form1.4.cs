@@ -54,6 +54,13 @@ namespace ZalleDor
             txtEntryCall.Focus();
         }
 
+        private void tmrOnStartAfterLoad_Tick(object sender, EventArgs e)
+        {
+            tmrOnStartAfterLoad.Enabled = false;
+            DisplayLogo();
+            UpdateTitleBar();
+        }
+
         private void UpdateCustomizedColorsAndFonts()
         {
         }

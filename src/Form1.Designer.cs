@@ -466,6 +466,7 @@ namespace ZalleDor
             this.tmrTest.Interval = 2000;
             this.tmrTest.Tick += new System.EventHandler(this.tmrTest_Tick);
             this.tmrOnStartAfterLoad.Interval = 500;
+            this.tmrOnStartAfterLoad.Tick += new System.EventHandler(this.tmrOnStartAfterLoad_Tick);
             this.fileTimer.Interval = 3000;
             this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
             this.backgroundWorker1.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker1_RunWorkerCompleted);

@@ -46,6 +46,8 @@ namespace ZalleDor
 
         public static void DisplayHelpAbout()
         {
+            MessageBox.Show("FENVIDEX's Hiram P. Maxim Contest Log\r\nVersion " + Constants.ProgramVersion + "\r\n\r\n"
+                + (Variables.userPasswordStatus == "10.3" ? "Registered to: " + Variables.RegistrationCall : "Unregistered (limited to 30 contacts)"), "About", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }

@@ -50,12 +50,11 @@ namespace ZalleDor
         public static void LoadSettings()
         {
             string file = userPathSettings + "\\Settings.xml";
-            if (!ApplicationPath.FileExists(file))
-            {
-                return;
-            }
             UserPreferencesGeneric prefs = new UserPreferencesGeneric();
-            prefs.LoadSettingsFile(file);
+            if (ApplicationPath.FileExists(file))
+            {
+                prefs.LoadSettingsFile(file);
+            }
             foreach (FieldInfo field in SettingFields())
             {
                 string value = prefs.GetUserPerferences(field.Name, null);
@@ -73,6 +72,7 @@ namespace ZalleDor
                 }
             }
             AllowDuplicates = prefs.GetUserPerferences("AllowDuplicates", "False") == "True";
+            Variables.userPasswordStatus = PasswordCheck.Status(Variables.RegistrationCall, Variables.RegistrationPassword);
             ContestSecondsElapsed = Int32.Parse(prefs.GetUserPerferences("ContestSecondsElapsed", "0"));
         }
 
@@ -388,6 +388,12 @@ namespace ZalleDor
         #region Other issues
         public static bool PreLogCheck(TextBox call, Label dialogue, Label duplicates)
         {
+            if (Variables.userPasswordStatus != "10.3" && QSOList.QSOlist.Count >= 30)
+            {
+                FormFunctions.Beep();
+                dialogue.Text = "This unregistered copy is limited to 30 contacts.  Please register it (Help > Register) to log more.";
+                return false;
+            }
             return true;
         }
 
