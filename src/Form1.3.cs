@@ -289,6 +289,7 @@ namespace ZalleDor
             {
                 qSOsHrRateThisPCOnlyToolStripMenuItem.Checked = false;
             }
+            Variables.QSOsHrRateThisPCOnly = qSOsHrRateThisPCOnlyToolStripMenuItem.Checked;
             UpdateTimeLabels();
         }
         private void lblFormBearing_TextChanged(object sender, System.EventArgs e)

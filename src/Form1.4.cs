@@ -30,17 +30,135 @@ namespace ZalleDor
 
         private void mnuBandCheckOnStartup()
         {
-            lblBand.Text = Variables.currentBand;
+            mnuBandChangeActions();
         }
 
         private void mnuModeCheckOnStartup()
         {
-            lblMode.Text = Variables.currentMode;
+            mnuModeChangeActions();
+        }
+
+        /// <summary>
+        /// Shows the current band and checks its menu item only; the list follows the band when
+        /// it shows the current band only.
+        /// </summary>
+        private void mnuBandChangeActions()
+        {
+            FormFunctions.SetTextToControl(this, lblBand, Variables.currentBand, 0, true);
+            foreach (ToolStripMenuItem item in bandToolStripMenuItem.DropDownItems)
+            {
+                FormFunctions.SetMenuItemSafe(this, item, (string)item.Tag == Variables.currentBand);
+            }
+            if (MainWorker.ListCurrentBandOnly)
+            {
+                MainWorker.ListCallsInMainList(this, listView1, -1);
+            }
         }
 
         private void mnuModeChangeActions()
         {
-            lblMode.Text = Variables.currentMode;
+            FormFunctions.SetTextToControl(this, lblMode, Variables.currentMode, 0, true);
+            foreach (ToolStripMenuItem item in modeToolStripMenuItem.DropDownItems)
+            {
+                FormFunctions.SetMenuItemSafe(this, item, (string)item.Tag == Variables.currentMode);
+            }
+        }
+
+        private void bandMenuItem_Click(object sender, EventArgs e)
+        {
+            Variables.currentBand = (string)((ToolStripMenuItem)sender).Tag;
+            this.mnuBandChangeActions();
+            FormFunctions.SetMenuItemSafe(this, (ToolStripMenuItem)sender, true);
+        }
+
+        private void modeMenuItem_Click(object sender, EventArgs e)
+        {
+            Variables.currentMode = (string)((ToolStripMenuItem)sender).Tag;
+            this.mnuModeChangeActions();
+            FormFunctions.SetMenuItemSafe(this, (ToolStripMenuItem)sender, true);
+        }
+
+        private void allowDuplicatesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            MainWorker.AllowDuplicates = !MainWorker.AllowDuplicates;
+            allowDuplicatesToolStripMenuItem.Checked = MainWorker.AllowDuplicates;
+        }
+
+        private void listPreviousContactsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Variables.ListPreviousMatchesOnCallTab = !Variables.ListPreviousMatchesOnCallTab;
+            listPreviousContactsToolStripMenuItem.Checked = Variables.ListPreviousMatchesOnCallTab;
+        }
+
+        /// <summary>
+        /// Post-contest entry logs the date and UTC time typed in the boxes that it shows.
+        /// </summary>
+        private void postContestEntryToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            PostContestMode = !PostContestMode;
+            postContestEntryToolStripMenuItem.Checked = PostContestMode;
+            txtEntryDate.Visible = PostContestMode;
+            txtEntryTimeOn.Visible = PostContestMode;
+            lblDialogue.Text = PostContestMode ? "Post-contest entry: type each contact's date (yyyy/MM/dd) and UTC time (HHmm) in the boxes below." : "";
+        }
+
+        private void mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("This empties the log file " + MainWorker.userPathFile + " for a new contest; a backup is taken first.\r\n\r\nDo you wish to continue?", "Start a New Contest", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+            {
+                return;
+            }
+            fileTimer.Enabled = false;
+            Backup.PrimaryBackup();
+            MainWorker.CreateNewAccessDatabase(MainWorker.userPathFile);
+            ReloadLog();
+            MainWorker.WriteEditDeleteFile(MainWorker.userPathFile, false);
+            TellTCPClientsAboutFileChange();
+            fileTimer.Enabled = true;
+        }
+
+        private void ReloadLog()
+        {
+            MainWorker.OpenLogFile(MainWorker.userPathFile);
+            UpdateMultiplierListsOnLoad();
+            ColorSectionsWorkedOnLoad();
+            UpdateScoreLabels();
+            MainWorker.ListCallsInMainList(this, listView1, -1);
+        }
+
+        /// <summary>
+        /// Saves a logged contact that the busy saving worker did not take, else reloads the log
+        /// when its file holds contacts that this window does not (another station's).
+        /// </summary>
+        private void fileTimer_Tick(object sender, EventArgs e)
+        {
+            if (accessingDatabase || backgroundWorker1.IsBusy || NetworkLogging.TCPNetworkLogging)
+            {
+                return;
+            }
+            if (QSOList.QSOlist.Count > MainWorker.CCounter)
+            {
+                backgroundWorker1.RunWorkerAsync(QSOList.QSOlist[MainWorker.CCounter]);
+            }
+            else if (MainWorker.CountRecords(MainWorker.userPathFile) > MainWorker.CCounter)
+            {
+                ReloadLog();
+            }
+        }
+
+        private void Form1_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Escape)
+            {
+                EscReset();
+                e.Handled = true;
+            }
+        }
+
+        private void radioButtonLast20_CheckedChanged(object sender, EventArgs e)
+        {
+            MainWorker.ListLast20 = radioButtonLast20.Checked;
+            MainWorker.ListCallsInMainList(this, listView1, -1);
         }
 
         /// <summary>

@@ -41,13 +41,13 @@ namespace ZalleDor
             this.removeDeltaStationContactsToolStripMenuItem = new ToolStripMenuItem("Remove &Delta Station Contacts", null, this.removeDeltaStationContactsToolStripMenuItem_Click);
             this.resetColorsToDarkThemeToolStripMenuItem = new ToolStripMenuItem("Reset Colors to &Dark Theme", null, this.resetColorsToDarkThemeToolStripMenuItem_Click);
             this.resetColorsToLightThemeToolStripMenuItem = new ToolStripMenuItem("Reset Colors to &Light Theme", null, this.resetColorsToLightThemeToolStripMenuItem_Click);
-            this.satelliteToolStripMenuItem = new ToolStripMenuItem("&Satellite", null, this.satelliteToolStripMenuItem_Click);
+            this.satelliteToolStripMenuItem = new ToolStripMenuItem("&Satellite", null, this.satelliteToolStripMenuItem_Click) { Tag = "SA" };
             this.shortcutListToolStripMenuItem = new ToolStripMenuItem("&Shortcut List", null, this.shortcutListToolStripMenuItem_Click);
             this.sortLogOnDateToolStripMenuItem = new ToolStripMenuItem("&Sort Log on Date", null, this.sortLogOnDateToolStripMenuItem_Click);
             this.spotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem = new ToolStripMenuItem("&Spot On Entry (Disable When Running a Frequency)", null, this.spotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem_Click);
             this.statisticsToolStripMenuItem = new ToolStripMenuItem("&Statistics", null, this.statisticsToolStripMenuItem_Click);
             this.superCheckPartialToolStripMenuItem = new ToolStripMenuItem("Super &Check Partial", null, this.superCheckPartialToolStripMenuItem_Click);
-            this.tVToolStripMenuItem = new ToolStripMenuItem("&TV", null, this.tVToolStripMenuItem_Click);
+            this.tVToolStripMenuItem = new ToolStripMenuItem("&TV", null, this.tVToolStripMenuItem_Click) { Tag = "TV" };
             this.temperatureToolStripMenuItem = new ToolStripMenuItem("&Temperature", null, this.temperatureToolStripMenuItem_Click);
             this.thirdPartyAcknowledgementsToolStripMenuItem = new ToolStripMenuItem("&Third Party Acknowledgements", null, this.thirdPartyAcknowledgementsToolStripMenuItem_Click);
             this.transferViaAPIToolStripMenuItem = new ToolStripMenuItem("&Transfer Via API", null, this.transferViaAPIToolStripMenuItem_Click);
@@ -56,9 +56,21 @@ namespace ZalleDor
             this.webUploadToolStripMenuItem = new ToolStripMenuItem("&Web Upload", null, this.webUploadToolStripMenuItem_Click);
             this.widthsToolStripMenuItem = new ToolStripMenuItem("Reset Column &Widths", null, this.widthsToolStripMenuItem_Click);
             this.OperatortoolStripMenuItem = new ToolStripMenuItem("&Operator", null, this.OperatortoolStripMenuItem_Click);
-            this.allowDuplicatesToolStripMenuItem = new ToolStripMenuItem("&Allow Duplicates");
-            this.listPreviousContactsToolStripMenuItem = new ToolStripMenuItem("&List Previous Contacts");
-            this.mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem = new ToolStripMenuItem("Start a New Contest with the &Current Database File");
+            this.allowDuplicatesToolStripMenuItem = new ToolStripMenuItem("&Allow Duplicates", null, this.allowDuplicatesToolStripMenuItem_Click);
+            this.listPreviousContactsToolStripMenuItem = new ToolStripMenuItem("&List Previous Contacts", null, this.listPreviousContactsToolStripMenuItem_Click);
+            this.band160ToolStripMenuItem = new ToolStripMenuItem("160 m", null, this.bandMenuItem_Click) { Tag = "160" };
+            this.band80ToolStripMenuItem = new ToolStripMenuItem("80 m", null, this.bandMenuItem_Click) { Tag = "80" };
+            this.band40ToolStripMenuItem = new ToolStripMenuItem("40 m", null, this.bandMenuItem_Click) { Tag = "40" };
+            this.band20ToolStripMenuItem = new ToolStripMenuItem("20 m", null, this.bandMenuItem_Click) { Tag = "20" };
+            this.band15ToolStripMenuItem = new ToolStripMenuItem("15 m", null, this.bandMenuItem_Click) { Tag = "15" };
+            this.band10ToolStripMenuItem = new ToolStripMenuItem("10 m", null, this.bandMenuItem_Click) { Tag = "10" };
+            this.band6ToolStripMenuItem = new ToolStripMenuItem("6 m", null, this.bandMenuItem_Click) { Tag = "6" };
+            this.band2ToolStripMenuItem = new ToolStripMenuItem("2 m", null, this.bandMenuItem_Click) { Tag = "2" };
+            this.cWModeToolStripMenuItem = new ToolStripMenuItem("&CW", null, this.modeMenuItem_Click) { Tag = "CW" };
+            this.pHModeToolStripMenuItem = new ToolStripMenuItem("&Phone", null, this.modeMenuItem_Click) { Tag = "PH" };
+            this.dIGModeToolStripMenuItem = new ToolStripMenuItem("&Digital", null, this.modeMenuItem_Click) { Tag = "DIG" };
+            this.postContestEntryToolStripMenuItem = new ToolStripMenuItem("&Post-Contest Entry", null, this.postContestEntryToolStripMenuItem_Click);
+            this.mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem = new ToolStripMenuItem("Start a New Contest with the &Current Database File", null, this.mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem_Click);
             this.menuStrip1 = new MenuStrip();
             this.listView1 = new ListView();
             this.lvDXSpot = new ListView();
@@ -203,6 +215,7 @@ namespace ZalleDor
                     this.transferViaAPIToolStripMenuItem }),
                 new ToolStripMenuItem("&Settings", null, new ToolStripItem[] {
                     this.allowDuplicatesToolStripMenuItem,
+                    this.postContestEntryToolStripMenuItem,
                     this.listPreviousContactsToolStripMenuItem,
                     this.fillFieldsWhenTabbingFromCallToolStripMenuItem,
                     this.leapOverRSTFieldToolStripMenuItem,
@@ -223,7 +236,10 @@ namespace ZalleDor
                     this.orderToolStripMenuItem,
                     this.resetColorsToLightThemeToolStripMenuItem,
                     this.resetColorsToDarkThemeToolStripMenuItem }),
-                new ToolStripMenuItem("&Mode", null, new ToolStripItem[] {
+                this.bandToolStripMenuItem = new ToolStripMenuItem("&Band", null, new ToolStripItem[] {
+                    this.band160ToolStripMenuItem, this.band80ToolStripMenuItem, this.band40ToolStripMenuItem, this.band20ToolStripMenuItem, this.band15ToolStripMenuItem, this.band10ToolStripMenuItem, this.band6ToolStripMenuItem, this.band2ToolStripMenuItem }),
+                this.modeToolStripMenuItem = new ToolStripMenuItem("&Mode", null, new ToolStripItem[] {
+                    this.cWModeToolStripMenuItem, this.pHModeToolStripMenuItem, this.dIGModeToolStripMenuItem,
                     this.tVToolStripMenuItem,
                     this.satelliteToolStripMenuItem }),
                 new ToolStripMenuItem("&Tools", null, new ToolStripItem[] {
@@ -253,6 +269,7 @@ namespace ZalleDor
             this.lblRecentContacts.Click += new System.EventHandler(this.lblRecentContacts_Click);
             this.Place(this.radioButtonLast20, "Last 20", 170, 30, 80, 24);
             this.radioButtonLast20.Enter += new System.EventHandler(this.radioButtonLast20_Enter);
+            this.radioButtonLast20.CheckedChanged += new System.EventHandler(this.radioButtonLast20_CheckedChanged);
             this.Place(this.radioButtonAl, "All", 255, 30, 50, 24);
             this.radioButtonAl.Checked = true;
             this.radioButtonAl.Enter += new System.EventHandler(this.radioButtonAl_Enter);
@@ -389,6 +406,8 @@ namespace ZalleDor
             this.txtEntry1010.TextChanged += new System.EventHandler(this.txtEntry1010_TextChanged);
             this.txtEntryState.TextChanged += new System.EventHandler(this.txtEntryState_TextChanged);
             this.txtEntryTimeOn.Leave += new System.EventHandler(this.txtEntryTimeOn_Leave);
+            this.txtEntryDate.SetBounds(8, 830, 150, 30);
+            this.txtEntryTimeOn.SetBounds(170, 830, 100, 30);
             this.Place(this.txtDXSpotting, "", 8, 830, 60, 20);
             this.txtDXSpotting.Visible = false;
             this.txtDXSpotting.TextChanged += new System.EventHandler(this.txtDXSpotting_TextChanged);
@@ -468,6 +487,7 @@ namespace ZalleDor
             this.tmrOnStartAfterLoad.Interval = 500;
             this.tmrOnStartAfterLoad.Tick += new System.EventHandler(this.tmrOnStartAfterLoad_Tick);
             this.fileTimer.Interval = 3000;
+            this.fileTimer.Tick += new System.EventHandler(this.fileTimer_Tick);
             this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
             this.backgroundWorker1.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker1_RunWorkerCompleted);
             // Form1
@@ -476,6 +496,8 @@ namespace ZalleDor
             this.ClientSize = new Size(1904, 1014);
             this.Font = new Font("Microsoft Sans Serif", 10F);
             this.Text = "Form1";
+            this.KeyPreview = true;
+            this.KeyDown += new KeyEventHandler(this.Form1_KeyDown);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.FormClosed += new FormClosedEventHandler(this.Form1_FormClosed);
             this.Resize += new System.EventHandler(this.Form1_Resize);
@@ -544,6 +566,20 @@ namespace ZalleDor
         internal ToolStripMenuItem statisticsToolStripMenuItem;
         internal ToolStripMenuItem superCheckPartialToolStripMenuItem;
         internal ToolStripMenuItem tVToolStripMenuItem;
+        internal ToolStripMenuItem bandToolStripMenuItem;
+        internal ToolStripMenuItem modeToolStripMenuItem;
+        internal ToolStripMenuItem postContestEntryToolStripMenuItem;
+        internal ToolStripMenuItem band160ToolStripMenuItem;
+        internal ToolStripMenuItem band80ToolStripMenuItem;
+        internal ToolStripMenuItem band40ToolStripMenuItem;
+        internal ToolStripMenuItem band20ToolStripMenuItem;
+        internal ToolStripMenuItem band15ToolStripMenuItem;
+        internal ToolStripMenuItem band10ToolStripMenuItem;
+        internal ToolStripMenuItem band6ToolStripMenuItem;
+        internal ToolStripMenuItem band2ToolStripMenuItem;
+        internal ToolStripMenuItem cWModeToolStripMenuItem;
+        internal ToolStripMenuItem pHModeToolStripMenuItem;
+        internal ToolStripMenuItem dIGModeToolStripMenuItem;
         internal ToolStripMenuItem temperatureToolStripMenuItem;
         internal ToolStripMenuItem thirdPartyAcknowledgementsToolStripMenuItem;
         internal ToolStripMenuItem transferViaAPIToolStripMenuItem;

@@ -405,6 +405,7 @@ namespace ZalleDor
             jumpToNextSpotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.Checked = DXFiltering.JumpToNextDXSpotOnEntry;
             spotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.Checked = Variables.SpotStationsOnEntry;
             fillFieldsWhenTabbingFromCallToolStripMenuItem.Checked = Variables.FillFieldsWhenTabbingFromCall;
+            qSOsHrRateThisPCOnlyToolStripMenuItem.Checked = Variables.QSOsHrRateThisPCOnly;
 
             UpdateClocks(); //Update LabelUTCTime and LabelLocalTime
             UpdateTotalOperatingTime();

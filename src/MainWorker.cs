@@ -30,6 +30,7 @@ namespace ZalleDor
         public static int RefreshRate = 3000;
         public static bool AllowDuplicates = false;
         public static bool ListCurrentBandOnly = false;
+        public static bool ListLast20 = false;
 
         public static TelnetWorker telnetWorker = new TelnetWorker();
 
@@ -167,6 +168,24 @@ namespace ZalleDor
                 CCounter = QSOList.QSOlist.Count;
             }
             NeedToList = true;
+            Backup.StartBackupTimer();
+        }
+
+        public static int CountRecords(string file)
+        {
+            OdbcConnection connection = AccessDatabaseManager.OpenConnection(file);
+            try
+            {
+                Execute(connection, TableDefinition());
+                using (OdbcCommand command = new OdbcCommand("SELECT COUNT(*) FROM tblContacts", connection))
+                {
+                    return Convert.ToInt32(command.ExecuteScalar());
+                }
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
 
         public static void UpdateLogFile(string file)
@@ -299,8 +318,8 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Lists the log newest first: count records at the most (-1 for all), of the current
-        /// band only when ListCurrentBandOnly is set.
+        /// Lists the log newest first: count records at the most (-1 for all, or the last 20 when
+        /// ListLast20 is set), of the current band only when ListCurrentBandOnly is set.
         /// </summary>
         public static void ListCallsInMainList(Form form, ListView lv, int count)
         {
@@ -308,6 +327,10 @@ namespace ZalleDor
             {
                 form.Invoke((Action)(() => ListCallsInMainList(form, lv, count)));
                 return;
+            }
+            if (count < 0 && ListLast20)
+            {
+                count = 20;
             }
             ListingNow = true;
             lv.BeginUpdate();
@@ -409,12 +432,26 @@ namespace ZalleDor
         {
         }
 
+        /// <summary>
+        /// Asks for the operating time so far (hours:minutes:seconds) and sets it.
+        /// </summary>
         public static void UpdateOpTimeClockToRobotQuestion()
         {
+            string value = StringFunctions.FormatElapsedTime(new TimeSpan(0, 0, ContestSecondsElapsed));
+            TimeSpan time;
+            if (InputBox.Display("Operating Time", "Please enter your operating time so far (hours:minutes:seconds).", ref value) == DialogResult.OK && TimeSpan.TryParse(value, out time))
+            {
+                ContestSecondsElapsed = (int)time.TotalSeconds;
+            }
         }
 
         public static void CopyLastContactToClipboard()
         {
+            if (QSOList.QSOlist.Count > 0)
+            {
+                VariablesQSORecord qso = QSOList.QSOlist[QSOList.QSOlist.Count - 1];
+                Clipboard.SetText(qso.fldCall + " " + qso.fldClass + " " + qso.fldSection + " " + qso.fldSPCNum + " " + qso.fldBand + " " + qso.fldMode + " " + qso.fldDateStr + " " + qso.fldTimeOnStr);
+            }
         }
 
         public static void SpotLast(Label dialogue)

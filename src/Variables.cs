@@ -31,6 +31,7 @@ namespace ZalleDor
         public static bool LeapOverRSTFields = false;
         public static bool FillFieldsWhenTabbingFromCall = false;
         public static bool ListPreviousMatchesOnCallTab = false;
+        public static bool QSOsHrRateThisPCOnly = false;
         public static bool SpotStationsOnEntry = false;
         public static bool BearingAsCompassPoint = false;
         public static bool N3FJPTCPEnabled = false;

@@ -12,10 +12,45 @@ namespace ZalleDor.Tests
     /// </summary>
     internal static class Harness
     {
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+        static Harness()
+        {
+            System.Threading.Thread ui = new System.Threading.Thread(() =>
+            {
+                foreach (Action action in work.GetConsumingEnumerable()) { action(); }
+            });
+            ui.IsBackground = true;
+            ui.SetApartmentState(System.Threading.ApartmentState.STA);
+            ui.Start();
+        }
+
+        /// <summary>
+        /// Runs a test on the one thread that every window of the run belongs to, as the
+        /// program's own windows all belong to its main thread.
+        /// </summary>
+        public static void Run(Action test)
+        {
+            Exception error = null;
+            System.Threading.ManualResetEventSlim done = new System.Threading.ManualResetEventSlim();
+            work.Add(() =>
+            {
+                try { test(); }
+                catch (Exception e) { error = e; }
+                finally { done.Set(); }
+            });
+            done.Wait();
+            if (error != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
         public static string NewFolder()
         {
             string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "zalledor-" + Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(folder);
+            AccessDatabaseManager.CloseMDBConnection();
             MainWorker.userPathShared = folder;
             MainWorker.userPathSettings = folder + "\\Settings";
             MainWorker.userPathFile = folder + "\\HPM150.db";
@@ -28,6 +63,7 @@ namespace ZalleDor.Tests
             {
                 NewFolder();
             }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             MainWorker.LoadSettings();
             Form1 form = new Form1();
             form.Show();
@@ -86,6 +122,35 @@ namespace ZalleDor.Tests
             {
                 throw e.InnerException;
             }
+        }
+
+        /// <summary>
+        /// Answers the dialogs that open next, in turn: "=text" types into the dialog's text box,
+        /// any other answer clicks the button with that caption.
+        /// </summary>
+        public static void Answer(params string[] answers)
+        {
+            System.Collections.Generic.Queue<string> queue = new System.Collections.Generic.Queue<string>(answers);
+            Timer timer = new Timer { Interval = 100 };
+            Form clicked = null;
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<Form>(Application.OpenForms), f => f.Modal && f != clicked && !(f is frmFENVIDEXLogo));
+                if (dialog == null) { return; }
+                string answer = queue.Dequeue();
+                if (answer.StartsWith("="))
+                {
+                    System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<TextBox>(dialog.Controls)).Text = answer.Substring(1);
+                }
+                else
+                {
+                    clicked = dialog;
+                    Button button = System.Linq.Enumerable.First(System.Linq.Enumerable.OfType<Button>(dialog.Controls), b => b.Text.Replace("&", "") == answer);
+                    Call(button, "OnClick", EventArgs.Empty);
+                }
+                if (queue.Count == 0) { timer.Dispose(); }
+            };
+            timer.Start();
         }
 
         public static void Close(Form1 form)

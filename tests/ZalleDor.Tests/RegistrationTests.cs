@@ -10,59 +10,68 @@ namespace ZalleDor.Tests
         [Fact]
         public void UnregisteredCopyLogsThirtyContactsAndRefusesTheThirtyFirst()
         {
-            Harness.NewFolder();
-            MainWorker.OpenLogFile(MainWorker.userPathFile);
-            for (int i = 0; i < 29; i++)
+            Harness.Run(() =>
             {
-                MainWorker.AddRecord(new VariablesQSORecord { fldCall = "W" + i + "AA", fldSection = "CT" }, 1);
-            }
-            AccessDatabaseManager.CloseMDBConnection();
-            Form1 form = Harness.Start(false);
-            Harness.Log(form, "K1ABC");
-            Assert.Equal(30, QSOList.QSOlist.Count);
-            Harness.Log(form, "K1XYZ");
-            Assert.Equal(30, QSOList.QSOlist.Count);
-            Assert.Contains("30 contacts", form.lblDialogue.Text);
-            Harness.Close(form);
+                Harness.NewFolder();
+                MainWorker.OpenLogFile(MainWorker.userPathFile);
+                for (int i = 0; i < 29; i++)
+                {
+                    MainWorker.AddRecord(new VariablesQSORecord { fldCall = "W" + i + "AA", fldSection = "CT" }, 1);
+                }
+                AccessDatabaseManager.CloseMDBConnection();
+                Form1 form = Harness.Start(false);
+                Harness.Log(form, "K1ABC");
+                Assert.Equal(30, QSOList.QSOlist.Count);
+                Harness.Log(form, "K1XYZ");
+                Assert.Equal(30, QSOList.QSOlist.Count);
+                Assert.Contains("30 contacts", form.lblDialogue.Text);
+                Harness.Close(form);
+            });
         }
 
         [Fact]
         public void RefusedPasswordLeavesTheTitleUnregistered()
         {
-            Form1 form = Harness.Start();
-            Timer answer = new Timer { Interval = 200 };
-            string message = null;
-            answer.Tick += (sender, e) =>
+            Harness.Run(() =>
             {
-                frmSplash splash = Application.OpenForms.OfType<frmSplash>().FirstOrDefault();
-                if (splash == null) { return; }
-                if (message == null)
+                Form1 form = Harness.Start();
+                Timer answer = new Timer { Interval = 200 };
+                string message = null;
+                answer.Tick += (sender, e) =>
                 {
-                    splash.txtCall.Text = "w1aw";
-                    splash.txtPassword.Text = "guess";
-                    splash.btnOK.PerformClick();
-                    message = splash.lblMessage.Text;
-                }
-                else
-                {
-                    answer.Stop();
-                    splash.Close();
-                }
-            };
-            answer.Start();
-            Harness.Call(form, "registerToolStripMenuItem_Click", null, EventArgs.Empty);
-            Assert.Contains("not accepted for W1AW", message);
-            Assert.NotEqual("10.3", Variables.userPasswordStatus);
-            Assert.Contains("Unregistered", form.Text);
-            Harness.Close(form);
+                    frmSplash splash = Application.OpenForms.OfType<frmSplash>().FirstOrDefault();
+                    if (splash == null) { return; }
+                    if (message == null)
+                    {
+                        splash.txtCall.Text = "w1aw";
+                        splash.txtPassword.Text = "guess";
+                        splash.btnOK.PerformClick();
+                        message = splash.lblMessage.Text;
+                    }
+                    else
+                    {
+                        answer.Stop();
+                        splash.Close();
+                    }
+                };
+                answer.Start();
+                Harness.Call(form, "registerToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Contains("not accepted for W1AW", message);
+                Assert.NotEqual("10.3", Variables.userPasswordStatus);
+                Assert.Contains("Unregistered", form.Text);
+                Harness.Close(form);
+            });
         }
 
         [Fact]
         public void LogoClosesByItself()
         {
-            DateTime start = DateTime.UtcNow;
-            new frmFENVIDEXLogo().ShowDialog();
-            Assert.InRange((DateTime.UtcNow - start).TotalSeconds, 2, 10);
+            Harness.Run(() =>
+            {
+                DateTime start = DateTime.UtcNow;
+                new frmFENVIDEXLogo().ShowDialog();
+                Assert.InRange((DateTime.UtcNow - start).TotalSeconds, 2, 10);
+            });
         }
     }
 }
