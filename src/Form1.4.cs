@@ -189,7 +189,38 @@ namespace ZalleDor
         /// </summary>
         internal int DupeCheckForm1TabFromCall()
         {
-            return 0;
+            string mode = RigInterface.PH_CWorDig(txtEntryMode.TextLength > 0 ? txtEntryMode.Text : Variables.currentMode);
+            int dupes = QSOList.QSOlist.FindAll(qso => qso.fldCall == txtEntryCall.Text && qso.fldBand == Variables.currentBand && qso.fldModeContest == mode).Count;
+            if (dupes > 0)
+            {
+                lblPossibleDuplicates.Text = "Dupe: " + txtEntryCall.Text + " was worked on " + Variables.currentBand + " " + mode + ".";
+            }
+            return dupes;
+        }
+
+        /// <summary>
+        /// Fills the country, prefix, zones and bearing of the call as it is typed.
+        /// </summary>
+        private void txtEntryCall_TextChanged(object sender, EventArgs e)
+        {
+            CountryEntry entry = CountryLookup.Find(txtEntryCall.Text);
+            txtEntryPrefix.Text = CountryLookup.Prefix(txtEntryCall.Text);
+            txtEntryCountryWorked.Text = entry == null ? "" : entry.Entity;
+            txtEntryContinent.Text = entry == null ? "" : entry.Continent;
+            txtEntryCQZone.Text = entry == null ? "" : entry.CQZone;
+            txtEntryITUz.Text = entry == null ? "" : entry.ITUZone;
+            MainWorker.ShowBearing(lblFormBearing, entry == null ? -1 : CountryLookup.Bearing(Variables.userLatitude, Variables.userLongitude, entry.Latitude, entry.Longitude));
+        }
+
+        private void txtEntrySection_TextChanged(object sender, EventArgs e)
+        {
+            CheckForNewLabelDisplay();
+        }
+
+        private void btnFind_Click(object sender, EventArgs e)
+        {
+            string call = txtEntryCall.Text;
+            DupeCheck.ListMatchingContacts(listView1, qso => chkAnyPortionOfCall.Checked ? qso.fldCall.Contains(call) : qso.fldCall == call);
         }
 
         private void SubscribeRigInterface(RigInterface rig)

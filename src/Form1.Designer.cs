@@ -276,6 +276,7 @@ namespace ZalleDor
             this.Place(this.checkBox1, "Current band only", 310, 30, 150, 24);
             this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             this.Place(this.btnFind, "Find", 470, 28, 70, 26);
+            this.btnFind.Click += new System.EventHandler(this.btnFind_Click);
             this.Place(this.label4, "Any portion of call:", 550, 30, 140, 24);
             this.Place(this.chkAnyPortionOfCall, "", 690, 30, 24, 24);
             this.chkAnyPortionOfCall.Enter += new System.EventHandler(this.chkAnyPortionOfCall_Enter);
@@ -308,6 +309,7 @@ namespace ZalleDor
             this.Place(this.txtEntryCall, "", 8, 574, 240, 36);
             this.txtEntryCall.KeyPress += new KeyPressEventHandler(this.txtEntryCall_KeyPress);
             this.txtEntryCall.Leave += new System.EventHandler(this.txtEntryCall_Leave);
+            this.txtEntryCall.TextChanged += new System.EventHandler(this.txtEntryCall_TextChanged);
             this.Place(this.txtEntryClass, "", 258, 574, 140, 36);
             this.txtEntryClass.KeyPress += new KeyPressEventHandler(this.txtEntryClass_KeyPress);
             this.txtEntryClass.Enter += new System.EventHandler(this.txtEntryClass_Enter);
@@ -315,6 +317,7 @@ namespace ZalleDor
             this.Place(this.txtEntrySection, "", 408, 574, 140, 36);
             this.txtEntrySection.KeyPress += new KeyPressEventHandler(this.txtEntrySection_KeyPress);
             this.txtEntrySection.Enter += new System.EventHandler(this.txtEntrySection_Enter);
+            this.txtEntrySection.TextChanged += new System.EventHandler(this.txtEntrySection_TextChanged);
             this.Place(this.txtEntrySpcNum, "", 558, 574, 140, 36);
             this.txtEntrySpcNum.KeyPress += new KeyPressEventHandler(this.txtEntrySpcNum_KeyPress);
             this.txtEntrySpcNum.TextChanged += new System.EventHandler(this.txtEntrySpcNum_TextChanged);

@@ -306,7 +306,7 @@ namespace ZalleDor
         #endregion
 
         #region Main list and totals
-        private static ListViewItem ListItem(VariablesQSORecord qso)
+        internal static ListViewItem ListItem(VariablesQSORecord qso)
         {
             ListViewItem item = new ListViewItem(qso.fldPrimaryKey.ToString());
             for (int i = 1; i < VariablesQSORecord.Fields.Length - 1; i++)
@@ -409,8 +409,20 @@ namespace ZalleDor
         #endregion
 
         #region Other issues
+        public static bool BearingLongPath = false;
+        public static double LastBearing = -1;
+
         public static bool PreLogCheck(TextBox call, Label dialogue, Label duplicates)
         {
+            foreach (char c in call.Text)
+            {
+                if (!char.IsLetterOrDigit(c) && c != '/')
+                {
+                    FormFunctions.Beep();
+                    dialogue.Text = call.Text + " is not a valid call sign.  A call sign holds only letters, digits and '/'.";
+                    return false;
+                }
+            }
             if (Variables.userPasswordStatus != "10.3" && QSOList.QSOlist.Count >= 30)
             {
                 FormFunctions.Beep();
@@ -420,16 +432,42 @@ namespace ZalleDor
             return true;
         }
 
+        /// <summary>
+        /// Shows the bands and modes on which the call was already worked.
+        /// </summary>
         public static void CallTab(TextBox call, Label dialogue, Label duplicates, Label smallDialogue)
         {
+            string worked = DupeCheck.WorkedOn(call.Text);
+            if (worked.Length > 0)
+            {
+                duplicates.Text = call.Text + " worked on: " + worked;
+            }
         }
 
+        /// <summary>
+        /// The RST box entered by a click (not by tabbing from the call box) shows the same.
+        /// </summary>
         public static void SecondFieldEntry(Form form, TextBox call, Label dialogue, Label duplicates, Label smallDialogue)
         {
+            if (Control.MouseButtons != MouseButtons.None && call.TextLength > 0)
+            {
+                CallTab(call, dialogue, duplicates, smallDialogue);
+            }
+        }
+
+        /// <summary>
+        /// Shows a bearing, the long path's when that is chosen; a negative one shows nothing.
+        /// </summary>
+        public static void ShowBearing(Label label, double shortPath)
+        {
+            LastBearing = shortPath;
+            label.Text = shortPath < 0 ? "" : "Bearing: " + Math.Round(BearingLongPath ? (shortPath + 180) % 360 : shortPath).ToString();
         }
 
         public static void LabelBearingLongPath(Label bearing)
         {
+            BearingLongPath = !BearingLongPath;
+            ShowBearing(bearing, LastBearing);
         }
 
         /// <summary>

@@ -36,6 +36,10 @@ namespace ZalleDor
         public static bool BearingAsCompassPoint = false;
         public static bool N3FJPTCPEnabled = false;
         public static int VoiceNavigationEnabled = 0;
+        public static bool HistoryFileEnabled = true;
+        public static string HistoryFileName = "";
+        public static double userLatitude = 41.714;
+        public static double userLongitude = -72.727;
 
         public static string DatabaseDriver = "SQLite3";
 
