@@ -223,8 +223,41 @@ namespace ZalleDor
             DupeCheck.ListMatchingContacts(listView1, qso => chkAnyPortionOfCall.Checked ? qso.fldCall.Contains(call) : qso.fldCall == call);
         }
 
+        /// <summary>
+        /// The radio's band and mode become the log's, on the UI thread.
+        /// </summary>
         private void SubscribeRigInterface(RigInterface rig)
         {
+            rig.BandOrModeChanged += (band, mode) => BeginInvoke((Action)(() =>
+            {
+                Variables.currentBand = band;
+                Variables.currentMode = mode;
+                mnuBandChangeActions();
+                mnuModeChangeActions();
+            }));
+        }
+
+        /// <summary>
+        /// Settings > Rig Interface: the rigctld address (host:port); an empty answer sets None.
+        /// </summary>
+        private void rigInterfaceToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            string address = RigInterface.RigName == "None" ? "" : Variables.RigAddress;
+            if (InputBox.Display("Rig Interface", "Please enter the address (host:port) of Hamlib's rigctld for your radio, or nothing for none.", ref address) != DialogResult.OK)
+            {
+                return;
+            }
+            RFI.ClosePort();
+            RigInterface.RigName = address.Trim().Length > 0 ? "rigctld" : "None";
+            if (RigInterface.RigName != "None")
+            {
+                Variables.RigAddress = address.Trim();
+                if (!RFI.OpenPort())
+                {
+                    lblDialogue.Text = "Unable to reach rigctld at " + Variables.RigAddress + ".";
+                }
+            }
+            MainWorker.SaveSettings();
         }
 
         private void SubscribeNetworkBandAndChat(NetworkBandAndChat network)

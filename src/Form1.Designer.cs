@@ -69,6 +69,7 @@ namespace ZalleDor
             this.cWModeToolStripMenuItem = new ToolStripMenuItem("&CW", null, this.modeMenuItem_Click) { Tag = "CW" };
             this.pHModeToolStripMenuItem = new ToolStripMenuItem("&Phone", null, this.modeMenuItem_Click) { Tag = "PH" };
             this.dIGModeToolStripMenuItem = new ToolStripMenuItem("&Digital", null, this.modeMenuItem_Click) { Tag = "DIG" };
+            this.rigInterfaceToolStripMenuItem = new ToolStripMenuItem("&Rig Interface", null, this.rigInterfaceToolStripMenuItem_Click);
             this.postContestEntryToolStripMenuItem = new ToolStripMenuItem("&Post-Contest Entry", null, this.postContestEntryToolStripMenuItem_Click);
             this.mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem = new ToolStripMenuItem("Start a New Contest with the &Current Database File", null, this.mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem_Click);
             this.menuStrip1 = new MenuStrip();
@@ -216,6 +217,7 @@ namespace ZalleDor
                 new ToolStripMenuItem("&Settings", null, new ToolStripItem[] {
                     this.allowDuplicatesToolStripMenuItem,
                     this.postContestEntryToolStripMenuItem,
+                    this.rigInterfaceToolStripMenuItem,
                     this.listPreviousContactsToolStripMenuItem,
                     this.fillFieldsWhenTabbingFromCallToolStripMenuItem,
                     this.leapOverRSTFieldToolStripMenuItem,
@@ -572,6 +574,7 @@ namespace ZalleDor
         internal ToolStripMenuItem bandToolStripMenuItem;
         internal ToolStripMenuItem modeToolStripMenuItem;
         internal ToolStripMenuItem postContestEntryToolStripMenuItem;
+        internal ToolStripMenuItem rigInterfaceToolStripMenuItem;
         internal ToolStripMenuItem band160ToolStripMenuItem;
         internal ToolStripMenuItem band80ToolStripMenuItem;
         internal ToolStripMenuItem band40ToolStripMenuItem;

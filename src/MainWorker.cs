@@ -73,6 +73,7 @@ namespace ZalleDor
                 }
             }
             AllowDuplicates = prefs.GetUserPerferences("AllowDuplicates", "False") == "True";
+            RigInterface.RigName = prefs.GetUserPerferences("RigName", "None");
             Variables.userPasswordStatus = PasswordCheck.Status(Variables.RegistrationCall, Variables.RegistrationPassword);
             ContestSecondsElapsed = Int32.Parse(prefs.GetUserPerferences("ContestSecondsElapsed", "0"));
         }
@@ -93,6 +94,7 @@ namespace ZalleDor
                 }
             }
             prefs.UpdateUserPreferences("AllowDuplicates", AllowDuplicates.ToString());
+            prefs.UpdateUserPreferences("RigName", RigInterface.RigName);
             prefs.UpdateUserPreferences("ContestSecondsElapsed", ContestSecondsElapsed.ToString());
             prefs.SaveSettingsFile(userPathSettings + "\\Settings.xml");
         }

@@ -42,6 +42,7 @@ namespace ZalleDor
         public static double userLongitude = -72.727;
 
         public static string DatabaseDriver = "SQLite3";
+        public static string RigAddress = "127.0.0.1:4532";
 
         public static double userFormSize = 1;
         public static int FormLocationX = 0;

@@ -1,0 +1,59 @@
+using System;
+using Xunit;
+
+namespace ZalleDor.Tests
+{
+    public class RigTests
+    {
+        [Fact]
+        public void PollsAndTunesRigctldsDummyRig()
+        {
+            int port = 45000 + new Random().Next(1000);
+            System.Diagnostics.Process rigctld = System.Diagnostics.Process.Start("rigctld", "-m 1 -T 127.0.0.1 -t " + port);
+            try
+            {
+                Harness.Run(() =>
+                {
+                    Harness.NewFolder();
+                    RigInterface.RigName = "rigctld";
+                    Variables.RigAddress = "127.0.0.1:" + port;
+                    MainWorker.SaveSettings();
+                    System.Threading.Thread.Sleep(500);
+                    Form1 form = Harness.Start(false);
+                    RigInterface.ChangeFrequency(7.03, true, false);
+                    DateTime end = DateTime.UtcNow.AddSeconds(10);
+                    while (form.lblBand.Text != "40" && DateTime.UtcNow < end) { Harness.Pump(100); }
+                    Assert.True(RigInterface.PollingRig);
+                    Assert.Equal("7.03000", RigInterface.strFrequency);
+                    Assert.Equal("40", form.lblBand.Text);
+                    Assert.Equal("PH", Variables.currentMode);
+                    Harness.Pump(1100);
+                    Assert.Equal("7.03000", form.lblUserFrequency.Text);
+                    Harness.Log(form, "W1AW");
+                    Assert.Equal("40", QSOList.QSOlist[0].fldBand);
+                    Harness.Close(form);
+                    Assert.False(RigInterface.PollingRig);
+                    RigInterface.RigName = "None";
+                });
+            }
+            finally
+            {
+                rigctld.Kill();
+            }
+        }
+
+        [Fact]
+        public void BandsAndCwPortionsAtTheirEdges()
+        {
+            Assert.Equal("160", BandSectionStateLookup.BandFromFrequency("1.8"));
+            Assert.Equal("40", BandSectionStateLookup.BandFromFrequency("7.3"));
+            Assert.Equal("", BandSectionStateLookup.BandFromFrequency("7.31"));
+            Assert.Equal("2", BandSectionStateLookup.BandFromFrequency("148"));
+            Assert.Equal("", BandSectionStateLookup.BandFromFrequency("10.1"));
+            Assert.Equal("CW", RigInterface.DetermineMode(14.0, "SSB", false));
+            Assert.Equal("CW", RigInterface.DetermineMode(14.149, "SSB", false));
+            Assert.Equal("SSB", RigInterface.DetermineMode(14.15, "SSB", false));
+            Assert.Equal("SSB", RigInterface.DetermineMode(13.999, "SSB", false));
+        }
+    }
+}
