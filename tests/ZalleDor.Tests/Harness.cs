@@ -153,6 +153,22 @@ namespace ZalleDor.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Starts a stand-in from stubs/ with python3 and waits until its port answers.
+        /// </summary>
+        public static System.Diagnostics.Process Stub(string script, int port)
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!System.IO.Directory.Exists(System.IO.Path.Combine(folder, "stubs"))) { folder = System.IO.Path.GetDirectoryName(folder.TrimEnd('/')); }
+            System.Diagnostics.Process stub = System.Diagnostics.Process.Start("python3", System.IO.Path.Combine(folder, "stubs", script) + " " + port);
+            for (int i = 0; i < 50; i++)
+            {
+                try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); break; }
+                catch (System.Net.Sockets.SocketException) { System.Threading.Thread.Sleep(100); }
+            }
+            return stub;
+        }
+
         public static void Close(Form1 form)
         {
             form.Close();
