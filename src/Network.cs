@@ -31,9 +31,31 @@ namespace ZalleDor
         public static bool TCPNetworkLogging = false;
         public static bool TCPNetworkClient = false;
 
+        /// <summary>
+        /// Every field of a record as &lt;fldName&gt;value&lt;/fldName&gt;.
+        /// </summary>
         public static string CreateStringRecord(VariablesQSORecord qso)
         {
-            return "";
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            foreach (System.Reflection.FieldInfo field in VariablesQSORecord.Fields)
+            {
+                text.Append("<" + field.Name + ">" + System.Security.SecurityElement.Escape(System.Convert.ToString(field.GetValue(qso), System.Globalization.CultureInfo.InvariantCulture)) + "</" + field.Name + ">");
+            }
+            return text.ToString();
+        }
+
+        /// <summary>
+        /// The record that CreateStringRecord wrote.
+        /// </summary>
+        public static VariablesQSORecord ReadStringRecord(string text)
+        {
+            VariablesQSORecord qso = new VariablesQSORecord();
+            foreach (System.Reflection.FieldInfo field in VariablesQSORecord.Fields)
+            {
+                string value = System.Net.WebUtility.HtmlDecode(N3FJPTCP.Tag(text, field.Name));
+                field.SetValue(qso, field.FieldType == typeof(string) ? value : System.Convert.ChangeType(value.Length > 0 ? value : "0", field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return qso;
         }
     }
 

@@ -35,6 +35,10 @@ namespace ZalleDor
         public static bool SpotStationsOnEntry = false;
         public static bool BearingAsCompassPoint = false;
         public static bool N3FJPTCPEnabled = false;
+        public static int N3FJPTCPPort = 1100;
+        public static bool N3FJPAPIClientEnabled = false;
+        public static string N3FJPAPIClientHost = "127.0.0.1";
+        public static int N3FJPAPIClientPort = 1000;
         public static int VoiceNavigationEnabled = 0;
         public static bool HistoryFileEnabled = true;
         public static string HistoryFileName = "";

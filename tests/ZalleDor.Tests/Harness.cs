@@ -158,9 +158,14 @@ namespace ZalleDor.Tests
         /// </summary>
         public static System.Diagnostics.Process Stub(string script, int port)
         {
+            return Stub(script, port.ToString(), port);
+        }
+
+        public static System.Diagnostics.Process Stub(string script, string arguments, int port)
+        {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             while (!System.IO.Directory.Exists(System.IO.Path.Combine(folder, "stubs"))) { folder = System.IO.Path.GetDirectoryName(folder.TrimEnd('/')); }
-            System.Diagnostics.Process stub = System.Diagnostics.Process.Start("python3", System.IO.Path.Combine(folder, "stubs", script) + " " + port);
+            System.Diagnostics.Process stub = System.Diagnostics.Process.Start("python3", System.IO.Path.Combine(folder, "stubs", script) + " " + arguments);
             for (int i = 0; i < 50; i++)
             {
                 try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); break; }
