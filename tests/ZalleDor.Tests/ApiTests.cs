@@ -55,6 +55,8 @@ namespace ZalleDor.Tests
                     client.Close();
                     Variables.N3FJPTCPEnabled = false;
                     RigInterface.RigName = "None";
+                    Variables.currentMode = "CW";
+                    Variables.currentBand = "20";
                     Harness.Close(form);
                 });
             }

@@ -34,6 +34,8 @@ namespace ZalleDor.Tests
                     Harness.Close(form);
                     Assert.False(RigInterface.PollingRig);
                     RigInterface.RigName = "None";
+                    Variables.currentMode = "CW";
+                    Variables.currentBand = "20";
                 });
             }
             finally
