@@ -153,6 +153,11 @@ namespace ZalleDor
                 EscReset();
                 e.Handled = true;
             }
+            if (Variables.currentMode == "CW" && (e.KeyCode >= Keys.F1 && e.KeyCode <= Keys.F4 || e.KeyCode == Keys.F11 || e.KeyCode == Keys.F12))
+            {
+                CWKeys(e.KeyCode);
+                e.Handled = true;
+            }
         }
 
         private void radioButtonLast20_CheckedChanged(object sender, EventArgs e)
@@ -270,6 +275,84 @@ namespace ZalleDor
 
         private void SubscribeCWSendingComplete()
         {
+            CW.SendingComplete += () => FormFunctions.SetControlVisibility(this, lblSmallDialogue, CW.keyboardSending);
+        }
+
+        /// <summary>
+        /// In CW mode, F1 to F4 send their messages (F1 repeats while repeat is on), F11 starts
+        /// keyboard CW and F12 stops all sending.
+        /// </summary>
+        private void CWKeys(Keys key)
+        {
+            string[] messages = { Variables.CWMessageF1, Variables.CWMessageF2, Variables.CWMessageF3, Variables.CWMessageF4 };
+            try
+            {
+                if (key >= Keys.F1 && key <= Keys.F4)
+                {
+                    CW.Send(messages[key - Keys.F1], txtEntryCall.Text);
+                    if (key == Keys.F1 && CW.RepeatOn)
+                    {
+                        tmrWinkeyStatus.Interval = 500;
+                        tmrWinkeyStatus.Enabled = true;
+                    }
+                }
+                else if (key == Keys.F11)
+                {
+                    CW.keyboardSending = true;
+                    lblSmallDialogue.Text = "Press F12 to exit keyboard CW.";
+                    lblSmallDialogue.Visible = true;
+                }
+                else if (key == Keys.F12)
+                {
+                    StopCW();
+                }
+            }
+            catch (Exception ex)
+            {
+                lblDialogue.Text = "Unable to send CW through the Winkeyer on " + Variables.WinkeyPort + ": " + ex.Message;
+            }
+        }
+
+        private void StopCW()
+        {
+            tmrWinkeyStatus.Enabled = false;
+            LooptimerDelay.Enabled = false;
+            CW.keyboardSending = false;
+            lblSmallDialogue.Visible = false;
+            CW.StopSendingNow();
+        }
+
+        /// <summary>
+        /// A key typed in the call box is sent in keyboard CW, and otherwise stops a repeating CQ.
+        /// </summary>
+        private void Form1_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (ActiveControl != txtEntryCall || e.KeyChar < ' ')
+            {
+                return;
+            }
+            if (CW.keyboardSending)
+            {
+                CW.Send(e.KeyChar.ToString());
+            }
+            else if (tmrWinkeyStatus.Enabled || LooptimerDelay.Enabled)
+            {
+                StopCW();
+            }
+        }
+
+        private void LooptimerDelay_Tick(object sender, EventArgs e)
+        {
+            LooptimerDelay.Enabled = false;
+            if (CW.RepeatOn)
+            {
+                CWKeys(Keys.F1);
+            }
+        }
+
+        private void cWKeyerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new frmCWSettings().ShowDialog();
         }
 
         private void ShowSeparateDXForm()

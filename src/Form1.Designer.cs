@@ -69,6 +69,7 @@ namespace ZalleDor
             this.cWModeToolStripMenuItem = new ToolStripMenuItem("&CW", null, this.modeMenuItem_Click) { Tag = "CW" };
             this.pHModeToolStripMenuItem = new ToolStripMenuItem("&Phone", null, this.modeMenuItem_Click) { Tag = "PH" };
             this.dIGModeToolStripMenuItem = new ToolStripMenuItem("&Digital", null, this.modeMenuItem_Click) { Tag = "DIG" };
+            this.cWKeyerToolStripMenuItem = new ToolStripMenuItem("C&W Keyer", null, this.cWKeyerToolStripMenuItem_Click);
             this.rigInterfaceToolStripMenuItem = new ToolStripMenuItem("&Rig Interface", null, this.rigInterfaceToolStripMenuItem_Click);
             this.postContestEntryToolStripMenuItem = new ToolStripMenuItem("&Post-Contest Entry", null, this.postContestEntryToolStripMenuItem_Click);
             this.mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem = new ToolStripMenuItem("Start a New Contest with the &Current Database File", null, this.mnuStartANewContestUsingTheCurrentDatabaseToolStripMenuItem_Click);
@@ -218,6 +219,7 @@ namespace ZalleDor
                     this.allowDuplicatesToolStripMenuItem,
                     this.postContestEntryToolStripMenuItem,
                     this.rigInterfaceToolStripMenuItem,
+                    this.cWKeyerToolStripMenuItem,
                     this.listPreviousContactsToolStripMenuItem,
                     this.fillFieldsWhenTabbingFromCallToolStripMenuItem,
                     this.leapOverRSTFieldToolStripMenuItem,
@@ -491,6 +493,7 @@ namespace ZalleDor
             this.tmrTest.Tick += new System.EventHandler(this.tmrTest_Tick);
             this.tmrOnStartAfterLoad.Interval = 500;
             this.tmrOnStartAfterLoad.Tick += new System.EventHandler(this.tmrOnStartAfterLoad_Tick);
+            this.LooptimerDelay.Tick += new System.EventHandler(this.LooptimerDelay_Tick);
             this.fileTimer.Interval = 3000;
             this.fileTimer.Tick += new System.EventHandler(this.fileTimer_Tick);
             this.backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker1_DoWork);
@@ -503,6 +506,7 @@ namespace ZalleDor
             this.Text = "Form1";
             this.KeyPreview = true;
             this.KeyDown += new KeyEventHandler(this.Form1_KeyDown);
+            this.KeyPress += new KeyPressEventHandler(this.Form1_KeyPress);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.FormClosed += new FormClosedEventHandler(this.Form1_FormClosed);
             this.Resize += new System.EventHandler(this.Form1_Resize);
@@ -575,6 +579,7 @@ namespace ZalleDor
         internal ToolStripMenuItem modeToolStripMenuItem;
         internal ToolStripMenuItem postContestEntryToolStripMenuItem;
         internal ToolStripMenuItem rigInterfaceToolStripMenuItem;
+        internal ToolStripMenuItem cWKeyerToolStripMenuItem;
         internal ToolStripMenuItem band160ToolStripMenuItem;
         internal ToolStripMenuItem band80ToolStripMenuItem;
         internal ToolStripMenuItem band40ToolStripMenuItem;

@@ -74,6 +74,8 @@ namespace ZalleDor
             }
             AllowDuplicates = prefs.GetUserPerferences("AllowDuplicates", "False") == "True";
             RigInterface.RigName = prefs.GetUserPerferences("RigName", "None");
+            CW.RepeatOn = prefs.GetUserPerferences("CWRepeatOn", "False") == "True";
+            CW.RepeatDelay = double.Parse(prefs.GetUserPerferences("CWRepeatDelay", "2"), System.Globalization.CultureInfo.InvariantCulture);
             Variables.userPasswordStatus = PasswordCheck.Status(Variables.RegistrationCall, Variables.RegistrationPassword);
             ContestSecondsElapsed = Int32.Parse(prefs.GetUserPerferences("ContestSecondsElapsed", "0"));
         }
@@ -95,6 +97,8 @@ namespace ZalleDor
             }
             prefs.UpdateUserPreferences("AllowDuplicates", AllowDuplicates.ToString());
             prefs.UpdateUserPreferences("RigName", RigInterface.RigName);
+            prefs.UpdateUserPreferences("CWRepeatOn", CW.RepeatOn.ToString());
+            prefs.UpdateUserPreferences("CWRepeatDelay", CW.RepeatDelay.ToString(System.Globalization.CultureInfo.InvariantCulture));
             prefs.UpdateUserPreferences("ContestSecondsElapsed", ContestSecondsElapsed.ToString());
             prefs.SaveSettingsFile(userPathSettings + "\\Settings.xml");
         }

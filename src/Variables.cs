@@ -47,6 +47,12 @@ namespace ZalleDor
 
         public static string DatabaseDriver = "SQLite3";
         public static string RigAddress = "127.0.0.1:4532";
+        public static string WinkeyPort = "/dev/ttyUSB0";
+        public static int CWSpeed = 25;
+        public static string CWMessageF1 = "CQ HPM {MYCALL} {MYCALL} TEST";
+        public static string CWMessageF2 = "{CALL} 5NN";
+        public static string CWMessageF3 = "TU {MYCALL}";
+        public static string CWMessageF4 = "{MYCALL}";
 
         public static double userFormSize = 1;
         public static int FormLocationX = 0;
