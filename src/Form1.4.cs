@@ -53,6 +53,7 @@ namespace ZalleDor
             {
                 MainWorker.ListCallsInMainList(this, listView1, -1);
             }
+            SendBandStatus();
         }
 
         private void mnuModeChangeActions()
@@ -62,6 +63,7 @@ namespace ZalleDor
             {
                 FormFunctions.SetMenuItemSafe(this, item, (string)item.Tag == Variables.currentMode);
             }
+            SendBandStatus();
         }
 
         private void bandMenuItem_Click(object sender, EventArgs e)
@@ -132,7 +134,7 @@ namespace ZalleDor
         /// </summary>
         private void fileTimer_Tick(object sender, EventArgs e)
         {
-            if (accessingDatabase || backgroundWorker1.IsBusy || NetworkLogging.TCPNetworkLogging)
+            if (accessingDatabase || backgroundWorker1.IsBusy || (NetworkLogging.TCPNetworkLogging && NetworkLogging.TCPNetworkClient))
             {
                 return;
             }
@@ -267,10 +269,120 @@ namespace ZalleDor
 
         private void SubscribeNetworkBandAndChat(NetworkBandAndChat network)
         {
+            network.MessageReceived += (message, client) => BeginInvoke((Action)(() => NetworkMessage(message, client)));
+            formNetworkDisplay.btnApply.Click += (sender, e) =>
+            {
+                formNetworkDisplay.ApplySettings();
+                NBaC.StartService();
+                tmrTCPCheckRequest.Enabled = NetworkLogging.TCPNetworkLogging && NetworkLogging.TCPNetworkClient;
+                SendBandStatus();
+            };
+            formNetworkDisplay.btnSay.Click += (sender, e) =>
+            {
+                SendNetwork("CHAT", formNetworkDisplay.txtSay.Text);
+                formNetworkDisplay.ShowChat(NetworkBandAndChat.thisClientName, formNetworkDisplay.txtSay.Text);
+                formNetworkDisplay.txtSay.Text = "";
+            };
+            network.StartService();
         }
 
         private void mnuShowFormNetwork_Click(object sender, EventArgs e)
         {
+            formNetworkDisplay.Show();
+            formNetworkDisplay.BringToFront();
+        }
+
+        private void SendNetwork(string transaction, string data)
+        {
+            string message = "<BOR><NTWK><FROM>" + NetworkBandAndChat.thisClientName + "</FROM><TRANSACTION>" + transaction + "</TRANSACTION><XMLDATA>" + data + "</XMLDATA><EOR>";
+            if (NetworkLogging.TCPNetworkClient) { NBaC.SendFromClientToServer(message); } else { NBaC.Broadcast(message); }
+        }
+
+        private void SendBandStatus()
+        {
+            if (NetworkBandAndChat.NetworkFunctionsEnabled)
+            {
+                SendNetwork("BAND", "<BAND>" + Variables.currentBand + "</BAND><MODE>" + Variables.currentMode + "</MODE>");
+                formNetworkDisplay.ShowStation(NetworkBandAndChat.thisClientName, Variables.currentBand, Variables.currentMode);
+            }
+        }
+
+        private void AddContactToWindow(VariablesQSORecord qso)
+        {
+            QSOList.QSOlist.Add(qso);
+            MainWorker.InsertCallInMainList(this, listView1, -1, qso);
+            ColorSectionsWorkedSingle(qso.fldSection);
+            UpdateMultiplierListsSingle(qso);
+            MainWorker.UpdateScoreTotals(qso);
+            UpdateScoreLabels();
+        }
+
+        /// <summary>
+        /// A message from the network, on the UI thread. The server logs each ADD and passes it
+        /// to every client, answers CHECK and sends its whole log on request, and passes band
+        /// status and chat on; a client shows what the server passes.
+        /// </summary>
+        private void NetworkMessage(string message, System.Net.Sockets.TcpClient client)
+        {
+            string transaction = N3FJPTCP.Tag(message, "TRANSACTION");
+            string from = N3FJPTCP.Tag(message, "FROM");
+            string data = N3FJPTCP.Tag(message, "XMLDATA");
+            bool server = !NetworkLogging.TCPNetworkClient;
+            if (server && message.StartsWith("<BOR><NTWK><CHECK>"))
+            {
+                TellTCPClientsAboutFileChange();
+            }
+            else if (server && message.StartsWith("<BOR><NTWK><LOGREQUEST>"))
+            {
+                System.Text.StringBuilder log = new System.Text.StringBuilder();
+                QSOList.QSOlist.ForEach(qso => log.Append("<REC>" + NetworkLogging.CreateStringRecord(qso) + "</REC>"));
+                NetworkBandAndChat.Send(client, "<BOR><NTWK><FROM>" + NetworkBandAndChat.thisClientName + "</FROM><TRANSACTION>LOG</TRANSACTION><XMLDATA>" + log + "</XMLDATA><EOR>");
+            }
+            else if (transaction == "ADD")
+            {
+                VariablesQSORecord qso = NetworkLogging.ReadStringRecord(data);
+                if (server)
+                {
+                    qso.fldPrimaryKey = MainWorker.LastLoadedPrimaryKeyNumberIncrement + 1;
+                    AddContactToWindow(qso);
+                    if (!backgroundWorker1.IsBusy) { backgroundWorker1.RunWorkerAsync(qso); }
+                    NBaC.Broadcast("<BOR><NTWK><FROM>" + from + "</FROM><TRANSACTION>ADD</TRANSACTION><XMLDATA>" + NetworkLogging.CreateStringRecord(qso) + "</XMLDATA><EOR>");
+                }
+                else
+                {
+                    AddContactToWindow(qso);
+                    MainWorker.LastLoadedPrimaryKeyNumberIncrement = qso.fldPrimaryKey;
+                    MainWorker.CCounter++;
+                }
+                if (from == System.Net.Dns.GetHostName())
+                {
+                    TCPEntryVerified = true;
+                    TCPSecondsElapsedForVerification = 0;
+                }
+            }
+            else if (!server && transaction == "CHECK" && (N3FJPTCP.Tag(data, "COUNT") != MainWorker.CCounter.ToString() || N3FJPTCP.Tag(data, "LAST") != MainWorker.LastLoadedPrimaryKeyNumberIncrement.ToString()))
+            {
+                NBaC.SendFromClientToServer("<BOR><NTWK><LOGREQUEST>");
+            }
+            else if (!server && transaction == "LOG")
+            {
+                QSOList.QSOlist.Clear();
+                foreach (string record in data.Split(new[] { "</REC>" }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    QSOList.QSOlist.Add(NetworkLogging.ReadStringRecord(record));
+                }
+                MainWorker.RecountTotals();
+                UpdateMultiplierListsOnLoad();
+                ColorSectionsWorkedOnLoad();
+                UpdateScoreLabels();
+                ListCallsAPI();
+            }
+            else if ((transaction == "BAND" || transaction == "CHAT") && from != NetworkBandAndChat.thisClientName)
+            {
+                if (transaction == "BAND") { formNetworkDisplay.ShowStation(from, N3FJPTCP.Tag(data, "BAND"), N3FJPTCP.Tag(data, "MODE")); }
+                else { formNetworkDisplay.ShowChat(from, data); }
+                if (server) { NBaC.Broadcast(message); }
+            }
         }
 
         private void SubscribeCWSendingComplete()

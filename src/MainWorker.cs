@@ -74,6 +74,11 @@ namespace ZalleDor
             }
             AllowDuplicates = prefs.GetUserPerferences("AllowDuplicates", "False") == "True";
             RigInterface.RigName = prefs.GetUserPerferences("RigName", "None");
+            NetworkBandAndChat.NetworkFunctionsEnabled = prefs.GetUserPerferences("NetworkFunctionsEnabled", "False") == "True";
+            NetworkLogging.TCPNetworkLogging = prefs.GetUserPerferences("TCPNetworkLogging", "False") == "True";
+            NetworkLogging.TCPNetworkClient = prefs.GetUserPerferences("TCPNetworkClient", "False") == "True";
+            NetworkBandAndChat.ServerName = prefs.GetUserPerferences("ServerName", "127.0.0.1");
+            NetworkBandAndChat.thisClientName = prefs.GetUserPerferences("thisClientName", System.Net.Dns.GetHostName());
             CW.RepeatOn = prefs.GetUserPerferences("CWRepeatOn", "False") == "True";
             CW.RepeatDelay = double.Parse(prefs.GetUserPerferences("CWRepeatDelay", "2"), System.Globalization.CultureInfo.InvariantCulture);
             Variables.userPasswordStatus = PasswordCheck.Status(Variables.RegistrationCall, Variables.RegistrationPassword);
@@ -97,6 +102,11 @@ namespace ZalleDor
             }
             prefs.UpdateUserPreferences("AllowDuplicates", AllowDuplicates.ToString());
             prefs.UpdateUserPreferences("RigName", RigInterface.RigName);
+            prefs.UpdateUserPreferences("NetworkFunctionsEnabled", NetworkBandAndChat.NetworkFunctionsEnabled.ToString());
+            prefs.UpdateUserPreferences("TCPNetworkLogging", NetworkLogging.TCPNetworkLogging.ToString());
+            prefs.UpdateUserPreferences("TCPNetworkClient", NetworkLogging.TCPNetworkClient.ToString());
+            prefs.UpdateUserPreferences("ServerName", NetworkBandAndChat.ServerName);
+            prefs.UpdateUserPreferences("thisClientName", NetworkBandAndChat.thisClientName);
             prefs.UpdateUserPreferences("CWRepeatOn", CW.RepeatOn.ToString());
             prefs.UpdateUserPreferences("CWRepeatDelay", CW.RepeatDelay.ToString(System.Globalization.CultureInfo.InvariantCulture));
             prefs.UpdateUserPreferences("ContestSecondsElapsed", ContestSecondsElapsed.ToString());
@@ -163,18 +173,26 @@ namespace ZalleDor
             lock (QSOList.QSOlist)
             {
                 ReadRecords(file, "SELECT * FROM tblContacts ORDER BY fldPrimaryKey", QSOList.QSOlist);
-                CWContactCount = PHContactCount = DIGContactCount = 0;
-                TotalContactPoints = 0;
-                LastLoadedPrimaryKeyNumberIncrement = 0;
-                foreach (VariablesQSORecord qso in QSOList.QSOlist)
-                {
-                    UpdateScoreTotals(qso);
-                    LastLoadedPrimaryKeyNumberIncrement = Math.Max(LastLoadedPrimaryKeyNumberIncrement, qso.fldPrimaryKey);
-                }
-                CCounter = QSOList.QSOlist.Count;
+                RecountTotals();
             }
             NeedToList = true;
             Backup.StartBackupTimer();
+        }
+
+        /// <summary>
+        /// Counts, points, last key and record count anew from QSOList.QSOlist.
+        /// </summary>
+        public static void RecountTotals()
+        {
+            CWContactCount = PHContactCount = DIGContactCount = 0;
+            TotalContactPoints = 0;
+            LastLoadedPrimaryKeyNumberIncrement = 0;
+            foreach (VariablesQSORecord qso in QSOList.QSOlist)
+            {
+                UpdateScoreTotals(qso);
+                LastLoadedPrimaryKeyNumberIncrement = Math.Max(LastLoadedPrimaryKeyNumberIncrement, qso.fldPrimaryKey);
+            }
+            CCounter = QSOList.QSOlist.Count;
         }
 
         public static int CountRecords(string file)
