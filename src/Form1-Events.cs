@@ -214,7 +214,7 @@ namespace ZalleDor
         }
         #region =====FORM INITIALIZATION
         
-        private void PopulateExchangeLabels()
+        internal void PopulateExchangeLabels()
         {
             lblUrCall.Text = Variables.userCall;
             lblUrSec.Text = Variables.userSection;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ZalleDor
@@ -186,8 +187,17 @@ namespace ZalleDor
             UpdateTitleBar();
         }
 
+        /// <summary>
+        /// The stored fonts and colours of the entry boxes.
+        /// </summary>
         private void UpdateCustomizedColorsAndFonts()
         {
+            foreach (TextBox box in Controls.OfType<TextBox>().Where(t => t.Name.StartsWith("txtEntry")))
+            {
+                box.Font = Variables.TextBoxFont;
+                box.BackColor = Variables.TextBoxBackColor;
+                box.ForeColor = Variables.TextBoxForeColor;
+            }
         }
 
         /// <summary>

@@ -74,6 +74,9 @@ namespace ZalleDor
             }
             AllowDuplicates = prefs.GetUserPerferences("AllowDuplicates", "False") == "True";
             RigInterface.RigName = prefs.GetUserPerferences("RigName", "None");
+            SuperCheckPartial.SCPEnabled = prefs.GetUserPerferences("SCPEnabled", "False") == "True";
+            SuperCheckPartial.showResultsOnSeperateForm = prefs.GetUserPerferences("SCPSeparate", "False") == "True";
+            SuperCheckPartial.FileName = prefs.GetUserPerferences("SCPFile", "");
             NetworkBandAndChat.NetworkFunctionsEnabled = prefs.GetUserPerferences("NetworkFunctionsEnabled", "False") == "True";
             NetworkLogging.TCPNetworkLogging = prefs.GetUserPerferences("TCPNetworkLogging", "False") == "True";
             NetworkLogging.TCPNetworkClient = prefs.GetUserPerferences("TCPNetworkClient", "False") == "True";
@@ -102,6 +105,9 @@ namespace ZalleDor
             }
             prefs.UpdateUserPreferences("AllowDuplicates", AllowDuplicates.ToString());
             prefs.UpdateUserPreferences("RigName", RigInterface.RigName);
+            prefs.UpdateUserPreferences("SCPEnabled", SuperCheckPartial.SCPEnabled.ToString());
+            prefs.UpdateUserPreferences("SCPSeparate", SuperCheckPartial.showResultsOnSeperateForm.ToString());
+            prefs.UpdateUserPreferences("SCPFile", SuperCheckPartial.FileName);
             prefs.UpdateUserPreferences("NetworkFunctionsEnabled", NetworkBandAndChat.NetworkFunctionsEnabled.ToString());
             prefs.UpdateUserPreferences("TCPNetworkLogging", NetworkLogging.TCPNetworkLogging.ToString());
             prefs.UpdateUserPreferences("TCPNetworkClient", NetworkLogging.TCPNetworkClient.ToString());
@@ -534,6 +540,14 @@ namespace ZalleDor
 
         public static void DisplayShortcutListForm(Form form)
         {
+            Form list = new Form();
+            Window.Setup(list, "Shortcut List", 460, 320);
+            ListView table = Window.Table(list, "Key", "Does");
+            table.Columns[1].Width = 320;
+            string[] keys = { "Space or Tab|Next field", "Enter|Log the contact", "Esc|Clear the entry boxes", "F1 to F4|Send the CW messages (CW mode)", "F11|Keyboard CW: send what is typed in the call box",
+                "F12|Stop sending CW", "A digit after a call|Starts the RST box", "ON, then G|Section GTA", "Click on a section|Takes it, and tunes to its last spot" };
+            foreach (string key in keys) { Window.Row(table, key.Split('|')); }
+            list.Show(form);
         }
         #endregion
     }

@@ -48,6 +48,7 @@ namespace ZalleDor
         public static string DatabaseDriver = "SQLite3";
         public static string RigAddress = "127.0.0.1:4532";
         public static int NetworkPort = 10300;
+        public static string JulietUrl = "http://127.0.0.1:8090/";
         public static string WinkeyPort = "/dev/ttyUSB0";
         public static int CWSpeed = 25;
         public static string CWMessageF1 = "CQ HPM {MYCALL} {MYCALL} TEST";
