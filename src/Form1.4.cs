@@ -479,18 +479,68 @@ namespace ZalleDor
 
         private void ShowSeparateDXForm()
         {
+            MainWorker.telnetWorker.Form.Show();
+            MainWorker.telnetWorker.Form.BringToFront();
         }
 
         private void CompletedBandMapClicking()
         {
+            mnuBandChangeActions();
+            mnuModeChangeActions();
         }
 
         private void TuneToLastSpotAfterLblSectionClick(string section)
         {
+            Spot spot;
+            if (MainWorker.telnetWorker.SpotBySection.TryGetValue(section, out spot))
+            {
+                TakeSpot(spot.Call);
+            }
         }
 
         private void DisplaySpotOnMouseHover(string section)
         {
+            Spot spot;
+            if (MainWorker.telnetWorker.SpotBySection.TryGetValue(section, out spot))
+            {
+                lblPossibleDuplicates.Text = "Spot: " + spot.Call + " on " + spot.Frequency.ToString("N5") + " " + spot.Comment + " (" + spot.Time + "Z)";
+            }
+        }
+
+        /// <summary>
+        /// A spot from the cluster: a row at the top of both spot lists, and its section, if not
+        /// yet worked, in the needed-spot colour.
+        /// </summary>
+        internal void ShowSpot(Spot spot)
+        {
+            MainWorker.telnetWorker.Spots.Add(spot);
+            ListViewItem row = spot.Row(MainWorker.telnetWorker.Spots.Count);
+            lvDXSpot.Items.Insert(0, row);
+            MainWorker.telnetWorker.Form.lvSpots.Items.Insert(0, new ListViewItem(new[] { spot.Call, row.SubItems[2].Text, row.SubItems[3].Text, row.SubItems[4].Text, spot.Comment, spot.Time }));
+            string section = spot.Section();
+            int index = Array.IndexOf(MainWorker.lblSecAbbr, section);
+            if (index >= 0 && index < MainWorker.SectionCounter && MainWorker.lblSecCtl[index].ForeColor != Variables.MultiplierColorWorked)
+            {
+                MainWorker.telnetWorker.SpotBySection[section] = spot;
+                MainWorker.lblSecCtl[index].ForeColor = Variables.MultiplierColorNeededSpot;
+            }
+        }
+
+        /// <summary>
+        /// Takes into the entry row, and tunes to, the newest spot whose call or status is given.
+        /// </summary>
+        internal void TakeSpot(string callOrStatus)
+        {
+            foreach (ListViewItem row in lvDXSpot.Items)
+            {
+                if (row.SubItems[1].Text == callOrStatus || row.SubItems[4].Text == callOrStatus)
+                {
+                    lvDXSpot.SelectedItems.Clear();
+                    row.Selected = true;
+                    lvDXSpot_Click(lvDXSpot, EventArgs.Empty);
+                    return;
+                }
+            }
         }
     }
 }

@@ -74,6 +74,7 @@ namespace ZalleDor
             }
             AllowDuplicates = prefs.GetUserPerferences("AllowDuplicates", "False") == "True";
             RigInterface.RigName = prefs.GetUserPerferences("RigName", "None");
+            DXFiltering.JumpToNextDXSpotOnEntry = prefs.GetUserPerferences("JumpToNextDXSpotOnEntry", "False") == "True";
             SuperCheckPartial.SCPEnabled = prefs.GetUserPerferences("SCPEnabled", "False") == "True";
             SuperCheckPartial.showResultsOnSeperateForm = prefs.GetUserPerferences("SCPSeparate", "False") == "True";
             SuperCheckPartial.FileName = prefs.GetUserPerferences("SCPFile", "");
@@ -105,6 +106,7 @@ namespace ZalleDor
             }
             prefs.UpdateUserPreferences("AllowDuplicates", AllowDuplicates.ToString());
             prefs.UpdateUserPreferences("RigName", RigInterface.RigName);
+            prefs.UpdateUserPreferences("JumpToNextDXSpotOnEntry", DXFiltering.JumpToNextDXSpotOnEntry.ToString());
             prefs.UpdateUserPreferences("SCPEnabled", SuperCheckPartial.SCPEnabled.ToString());
             prefs.UpdateUserPreferences("SCPSeparate", SuperCheckPartial.showResultsOnSeperateForm.ToString());
             prefs.UpdateUserPreferences("SCPFile", SuperCheckPartial.FileName);
@@ -522,20 +524,57 @@ namespace ZalleDor
             }
         }
 
+        /// <summary>
+        /// Spots a contact on the cluster: "DX kHz call comment"; the text of what was done.
+        /// </summary>
+        private static string Spot(VariablesQSORecord qso)
+        {
+            double mhz;
+            if (!double.TryParse(qso.fldFrequency.Length > 0 ? qso.fldFrequency : RigInterface.strFrequency, out mhz))
+            {
+                return "There is no frequency to spot " + qso.fldCall + " on.";
+            }
+            string command = "DX " + (mhz * 1000).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + " " + qso.fldCall + " HPM " + qso.fldClass + " " + qso.fldSection;
+            telnetWorker.Send(command);
+            return "Spotted: " + command;
+        }
+
         public static void SpotLast(Label dialogue)
         {
+            if (QSOList.QSOlist.Count > 0)
+            {
+                dialogue.Text = Spot(QSOList.QSOlist[QSOList.QSOlist.Count - 1]);
+            }
         }
 
         public static void ToggleSpotStationsOnEntry(Form form, Label dialogue, ToolStripMenuItem item)
         {
+            Variables.SpotStationsOnEntry = !Variables.SpotStationsOnEntry;
+            item.Checked = Variables.SpotStationsOnEntry;
+            dialogue.Text = "Spot on entry is " + (Variables.SpotStationsOnEntry ? "on." : "off.");
         }
 
         public static void ToggleJumpToNextDXSpotOnEntry(Form form, Label dialogue, ToolStripMenuItem item)
         {
+            DXFiltering.JumpToNextDXSpotOnEntry = !DXFiltering.JumpToNextDXSpotOnEntry;
+            item.Checked = DXFiltering.JumpToNextDXSpotOnEntry;
+            dialogue.Text = "Jump to the next spot on entry is " + (DXFiltering.JumpToNextDXSpotOnEntry ? "on." : "off.");
         }
 
+        /// <summary>
+        /// After each save (on the saving thread): spots the contact, and takes the next Needed
+        /// spot into the entry row, as the settings say.
+        /// </summary>
         public static void PostEnterProcessing(Form form, TextBox call, TextBox frequency)
         {
+            if (Variables.SpotStationsOnEntry && QSOList.QSOlist.Count > 0)
+            {
+                Spot(QSOList.QSOlist[QSOList.QSOlist.Count - 1]);
+            }
+            if (DXFiltering.JumpToNextDXSpotOnEntry)
+            {
+                form.BeginInvoke((Action)(() => ((Form1)form).TakeSpot("Needed")));
+            }
         }
 
         public static void DisplayShortcutListForm(Form form)

@@ -48,6 +48,12 @@ namespace ZalleDor
         public static string DatabaseDriver = "SQLite3";
         public static string RigAddress = "127.0.0.1:4532";
         public static int NetworkPort = 10300;
+        public static bool TelnetEnabled = false;
+        public static string TelnetHost = "127.0.0.1";
+        public static int TelnetPort = 7300;
+        public static string TelnetLoginCall = "";
+        public static bool TelnetKeepAlive = true;
+        public static int TelnetKeepAliveMinutes = 10;
         public static string JulietUrl = "http://127.0.0.1:8090/";
         public static string WinkeyPort = "/dev/ttyUSB0";
         public static int CWSpeed = 25;
