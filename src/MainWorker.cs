@@ -440,7 +440,7 @@ namespace ZalleDor
         }
         #endregion
 
-        #region Other issues
+        #region Entry checks, operating time and spotting
         public static bool BearingLongPath = false;
         public static double LastBearing = -1;
 
