@@ -128,8 +128,7 @@ namespace ZalleDor
 
         public frmCWSettings()
         {
-            Text = "CW Keyer";
-            ClientSize = new System.Drawing.Size(440, 310);
+            Window.Setup(this, "CW Keyer", 440, 310);
             string[] names = { "Serial port:", "Speed (WPM):", "F1:", "F2:", "F3:", "F4:", "Repeat delay (s):" };
             string[] values = { Variables.WinkeyPort, Variables.CWSpeed.ToString(), Variables.CWMessageF1, Variables.CWMessageF2, Variables.CWMessageF3, Variables.CWMessageF4, CW.RepeatDelay.ToString() };
             for (int i = 0; i < names.Length; i++)

@@ -232,8 +232,7 @@ namespace ZalleDor
 
         public frmDXSpotting()
         {
-            Text = "DX Spotting";
-            ClientSize = new Size(758, 544);
+            Window.Setup(this, "DX Spotting", 758, 544);
             chkEnabled.Checked = Variables.TelnetEnabled;
             txtHost.Text = Variables.TelnetHost;
             txtPort.Text = Variables.TelnetPort.ToString();
@@ -312,8 +311,7 @@ namespace ZalleDor
 
         public frmDXSpottingGraph2()
         {
-            Text = "DX Spots by Band";
-            ClientSize = new Size(480, 280);
+            Window.Setup(this, "DX Spots by Band", 480, 280);
             PerBand = MainWorker.telnetWorker.Spots.Where(s => s.Band.Length > 0).GroupBy(s => s.Band).ToDictionary(g => g.Key, g => g.Count());
         }
 

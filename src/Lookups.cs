@@ -207,8 +207,7 @@ namespace ZalleDor
 
         public frmHistoryFile()
         {
-            Text = "History File";
-            ClientSize = new System.Drawing.Size(424, 116);
+            Window.Setup(this, "History File", 424, 116);
             chkEnabled.Checked = Variables.HistoryFileEnabled;
             txtFile.Text = Variables.HistoryFileName;
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Bounds = new System.Drawing.Rectangle(332, 78, 80, 28) };
@@ -234,8 +233,7 @@ namespace ZalleDor
 
         public frmCountryList()
         {
-            Text = "Country List";
-            ClientSize = new System.Drawing.Size(360, 500);
+            Window.Setup(this, "Country List", 360, 500);
             list.Columns.Add("Entity", 200);
             list.Columns.Add("Continent", 100);
             foreach (CountryEntry entry in CountryLookup.Entries)

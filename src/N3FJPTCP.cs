@@ -224,8 +224,7 @@ namespace ZalleDor
 
         public frmN3FJPTCP()
         {
-            Text = "Application Program Interface";
-            ClientSize = new System.Drawing.Size(290, 150);
+            Window.Setup(this, "Application Program Interface", 290, 150);
             chkServer.Checked = Variables.N3FJPTCPEnabled;
             txtServerPort.Text = Variables.N3FJPTCPPort.ToString();
             chkClient.Checked = Variables.N3FJPAPIClientEnabled;

@@ -199,8 +199,7 @@ namespace ZalleDor
 
         public frmNetwork()
         {
-            Text = "Network";
-            ClientSize = new System.Drawing.Size(448, 376);
+            Window.Setup(this, "Network", 448, 376);
             chkNetwork.Checked = NetworkBandAndChat.NetworkFunctionsEnabled;
             chkLogging.Checked = NetworkLogging.TCPNetworkLogging;
             chkClient.Checked = NetworkLogging.TCPNetworkClient;

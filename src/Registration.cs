@@ -16,8 +16,7 @@ namespace ZalleDor
 
         public frmSplash()
         {
-            Text = "Register";
-            ClientSize = new Size(420, 190);
+            Window.Setup(this, "Register", 420, 190);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             Button btnCancel = new Button();
             Controls.Add(new Label { Text = "Call sign:", Location = new Point(12, 15), AutoSize = true });

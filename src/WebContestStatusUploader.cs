@@ -95,8 +95,7 @@ namespace ZalleDor
 
         public frmWebContestUploaderOther()
         {
-            Text = "Online Score Upload";
-            ClientSize = new System.Drawing.Size(472, 214);
+            Window.Setup(this, "Online Score Upload", 472, 214);
             chkEnabled.Checked = WebContestStatusUploader.Enabled;
             txtUrl.Text = WebContestStatusUploader.Url;
             txtCall.Text = WebContestStatusUploader.Call;

@@ -9,7 +9,7 @@ namespace ZalleDor
     internal static class Window
     {
         /// <summary>
-        /// A fixed dialog of the given size.
+        /// Titles a window, sizes it and centres it on the screen.
         /// </summary>
         public static void Setup(Form form, string title, int width, int height)
         {
