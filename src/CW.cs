@@ -63,8 +63,10 @@ namespace ZalleDor
                 Stream = serial.BaseStream;
             }
             Write(0x00, 0x02);
-            Stream.ReadByte(); // the keyer answers host open with its version
-            Write(0x02, (byte)Variables.CWSpeed);
+            Stream.ReadTimeout = 2000;
+            Stream.ReadByte(); // the keyer answers host open with its version, within the timeout
+            Stream.ReadTimeout = System.Threading.Timeout.Infinite;
+            SetSpeed(Variables.CWSpeed);
             WinkeyOpen = true;
             new System.Threading.Thread(ReadStatus) { IsBackground = true }.Start(Stream);
         }
@@ -93,6 +95,11 @@ namespace ZalleDor
             catch (Exception)
             {
             }
+        }
+
+        public static void SetSpeed(int wordsPerMinute)
+        {
+            Write(0x02, (byte)wordsPerMinute);
         }
 
         public static void SendText(string text)
@@ -124,7 +131,7 @@ namespace ZalleDor
     internal class frmCWSettings : Form
     {
         private readonly TextBox[] boxes = new TextBox[7];
-        private readonly CheckBox chkRepeat = new CheckBox { Text = "Repeat F1", Bounds = new System.Drawing.Rectangle(120, 236, 200, 24), Checked = CW.RepeatOn };
+        private readonly CheckBox chkRepeat = new CheckBox { Text = "Repeat F1", Bounds = new System.Drawing.Rectangle(120, 200, 200, 24), Checked = CW.RepeatOn };
 
         public frmCWSettings()
         {
@@ -148,6 +155,7 @@ namespace ZalleDor
                 Variables.CWMessageF4 = boxes[5].Text;
                 CW.RepeatDelay = double.Parse(boxes[6].Text);
                 CW.RepeatOn = chkRepeat.Checked;
+                if (Winkey.WinkeyOpen) { Winkey.SetSpeed(Variables.CWSpeed); }
                 MainWorker.SaveSettings();
             };
             Controls.AddRange(new Control[] { chkRepeat, ok });

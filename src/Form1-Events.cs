@@ -178,6 +178,10 @@ namespace ZalleDor
                 {
                     FormFunctions.SetTextToControl(this, lblUserFrequency, RigInterface.strFrequency, 0, true); 
                 }
+                if (RigInterface.strFrequency != txtEntryFrequency.Text)
+                {
+                    txtEntryFrequency.Text = RigInterface.strFrequency;
+                }
             }
         }
 
@@ -266,6 +270,7 @@ namespace ZalleDor
         private void AssignColors(bool adjustfonts = true)
         {
             DarkMode.ColorContestConfigurable(this, listView1, lvDXSpot, adjustfonts);
+            UpdateCustomizedColorsAndFonts();
         }
 
         private void ResetSectionColors()

@@ -762,7 +762,7 @@ namespace ZalleDor
                 "If you would like to proceed to the online help page now for lots more details, please click Yes.", "Proceed To Online Help?  Much of what you need to know is right here!", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result1 == DialogResult.Yes)
             {
-                System.Diagnostics.Process.Start("http://www.fenvidex.example/help");
+                MiscellaneousFunctions.OpenWebPage("http://www.fenvidex.example/help");
             }
         }
 

@@ -168,7 +168,7 @@ namespace ZalleDor
             SystemSounds.Beep.Play();
             if (MessageBox.Show("In response to the often asked question, for which Pat and I are extremely grateful...\r\n\r\n'I know your upgrades are free, but I also realize how much time and effort coding enhancements and new programs takes and that your pricing policy doesn't fully reflect that. Can I send you something to show my appreciation for your continued efforts?'\r\n\r\nYes, thanks so much, your continued support in any amount is very welcome and deeply appreciated!\r\n\r\nPlease click Yes to easily donate on line, or send cash, a check or money order, payable to Example Software Inc. to:\r\n\r\nJohn Q. Sample, W0XYZ\r\n100 Example Street\r\nSpringfield, ZZ, 00000-0000\r\n\r\nThanks so much for your continued support!", "Thanks so much for your continued support!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                Process.Start("http://www.logger-author.example/donations.html");
+                MiscellaneousFunctions.OpenWebPage("http://www.logger-author.example/donations.html");
             }
         }
         private void lvDXSpot_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -315,6 +315,17 @@ namespace ZalleDor
         }
         private void temperatureToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            this.fileTimer.Enabled = false;
+            String temperature = Variables.userCheck;
+            System.Media.SystemSounds.Beep.Play();
+            InputBox.Display("Temperature?", "Please enter the temperature you send in the exchange, for example 72F.", ref temperature);
+            if (temperature.Trim().Length > 0)
+            {
+                Variables.userCheck = temperature.Trim().ToUpper();
+                PopulateExchangeLabels();
+                MainWorker.SaveSettings();
+            }
+            this.fileTimer.Enabled = true;
         }
         private void superCheckPartialToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
@@ -387,7 +398,7 @@ namespace ZalleDor
         {
             try
             {
-                Process.Start("http://www.logger-author.example/help/contestchecklist.html");
+                MiscellaneousFunctions.OpenWebPage("http://www.logger-author.example/help/contestchecklist.html");
             }
             catch (Exception ex)
             {

@@ -131,7 +131,8 @@ namespace ZalleDor
 
         /// <summary>
         /// Saves a logged contact that the busy saving worker did not take, else reloads the log
-        /// when its file holds contacts that this window does not (another station's).
+        /// when its file holds contacts that this window does not (another station's), or when
+        /// another station has rewritten it since it was loaded.
         /// </summary>
         private void fileTimer_Tick(object sender, EventArgs e)
         {
@@ -143,7 +144,7 @@ namespace ZalleDor
             {
                 backgroundWorker1.RunWorkerAsync(QSOList.QSOlist[MainWorker.CCounter]);
             }
-            else if (MainWorker.CountRecords(MainWorker.userPathFile) > MainWorker.CCounter)
+            else if (MainWorker.CountRecords(MainWorker.userPathFile) > MainWorker.CCounter || System.IO.File.GetLastWriteTimeUtc(MainWorker.userPathFile + ".edit") > MainWorker.LogLoadedAt)
             {
                 ReloadLog();
             }
@@ -183,6 +184,7 @@ namespace ZalleDor
         private void tmrOnStartAfterLoad_Tick(object sender, EventArgs e)
         {
             tmrOnStartAfterLoad.Enabled = false;
+            if (lblDialogue.Text == "Loading Log Data!") { lblDialogue.Text = ""; }
             DisplayLogo();
             UpdateTitleBar();
         }
@@ -202,16 +204,13 @@ namespace ZalleDor
 
         /// <summary>
         /// How many logged contacts have the call in the call box on the current band and contest
-        /// mode; a dupe is shown in lblPossibleDuplicates.
+        /// mode; lblPossibleDuplicates shows a dupe, and is emptied for none.
         /// </summary>
         internal int DupeCheckForm1TabFromCall()
         {
             string mode = RigInterface.PH_CWorDig(txtEntryMode.TextLength > 0 ? txtEntryMode.Text : Variables.currentMode);
             int dupes = QSOList.QSOlist.FindAll(qso => qso.fldCall == txtEntryCall.Text && qso.fldBand == Variables.currentBand && qso.fldModeContest == mode).Count;
-            if (dupes > 0)
-            {
-                lblPossibleDuplicates.Text = "Dupe: " + txtEntryCall.Text + " was worked on " + Variables.currentBand + " " + mode + ".";
-            }
+            lblPossibleDuplicates.Text = dupes > 0 ? "Dupe: " + txtEntryCall.Text + " was worked on " + Variables.currentBand + " " + mode + "." : "";
             return dupes;
         }
 
@@ -232,6 +231,11 @@ namespace ZalleDor
         private void txtEntrySection_TextChanged(object sender, EventArgs e)
         {
             CheckForNewLabelDisplay();
+        }
+
+        private void btnLogContact_Click(object sender, EventArgs e)
+        {
+            LogTheContact();
         }
 
         private void btnFind_Click(object sender, EventArgs e)
@@ -280,6 +284,7 @@ namespace ZalleDor
         private void SubscribeNetworkBandAndChat(NetworkBandAndChat network)
         {
             network.MessageReceived += (message, client) => BeginInvoke((Action)(() => NetworkMessage(message, client)));
+            network.Connected += () => BeginInvoke((Action)SendBandStatus);
             formNetworkDisplay.btnApply.Click += (sender, e) =>
             {
                 formNetworkDisplay.ApplySettings();
@@ -431,8 +436,13 @@ namespace ZalleDor
             }
             catch (Exception ex)
             {
-                lblDialogue.Text = "Unable to send CW through the Winkeyer on " + Variables.WinkeyPort + ": " + ex.Message;
+                CWFailed(ex);
             }
+        }
+
+        private void CWFailed(Exception ex)
+        {
+            lblDialogue.Text = "Unable to send CW through the Winkeyer on " + Variables.WinkeyPort + ": " + ex.Message;
         }
 
         private void StopCW()
@@ -445,19 +455,21 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// A key typed in the call box is sent in keyboard CW, and otherwise stops a repeating CQ.
+        /// Every key typed in keyboard CW is sent, spaces included; otherwise a key typed in the
+        /// call box stops a repeating CQ.
         /// </summary>
         private void Form1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (ActiveControl != txtEntryCall || e.KeyChar < ' ')
+            if (e.KeyChar < ' ')
             {
                 return;
             }
             if (CW.keyboardSending)
             {
-                CW.Send(e.KeyChar.ToString());
+                try { CW.Send(e.KeyChar.ToString()); }
+                catch (Exception ex) { CWFailed(ex); }
             }
-            else if (tmrWinkeyStatus.Enabled || LooptimerDelay.Enabled)
+            else if (ActiveControl == txtEntryCall && (tmrWinkeyStatus.Enabled || LooptimerDelay.Enabled))
             {
                 StopCW();
             }
@@ -495,6 +507,7 @@ namespace ZalleDor
             if (MainWorker.telnetWorker.SpotBySection.TryGetValue(section, out spot))
             {
                 TakeSpot(spot.Call);
+                txtEntrySection.Text = section;
             }
         }
 
@@ -515,6 +528,7 @@ namespace ZalleDor
         {
             MainWorker.telnetWorker.Spots.Add(spot);
             ListViewItem row = spot.Row(MainWorker.telnetWorker.Spots.Count);
+            row.Tag = spot;
             lvDXSpot.Items.Insert(0, row);
             MainWorker.telnetWorker.Form.lvSpots.Items.Insert(0, new ListViewItem(new[] { spot.Call, row.SubItems[2].Text, row.SubItems[3].Text, row.SubItems[4].Text, spot.Comment, spot.Time }));
             string section = spot.Section();
@@ -527,12 +541,13 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Takes into the entry row, and tunes to, the newest spot whose call or status is given.
+        /// Takes into the entry row, and tunes to, the newest spot whose call or status now is given.
         /// </summary>
         internal void TakeSpot(string callOrStatus)
         {
             foreach (ListViewItem row in lvDXSpot.Items)
             {
+                row.SubItems[4].Text = ((Spot)row.Tag).Status();
                 if (row.SubItems[1].Text == callOrStatus || row.SubItems[4].Text == callOrStatus)
                 {
                     lvDXSpot.SelectedItems.Clear();

@@ -336,6 +336,7 @@ namespace ZalleDor
                 box.Font = new Font("Microsoft Sans Serif", 16F, FontStyle.Bold);
             }
             this.Place(this.btnLogContact, "Log", 930, 574, 80, 36);
+            this.btnLogContact.Click += new System.EventHandler(this.btnLogContact_Click);
             this.Place(this.btnClear, "Clear", 1015, 574, 80, 36);
             this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             this.Place(this.btnSpotLast, "Spot Last", 1100, 574, 90, 36);
@@ -503,6 +504,7 @@ namespace ZalleDor
             this.MainMenuStrip = this.menuStrip1;
             this.ClientSize = new Size(1904, 1014);
             this.Font = new Font("Microsoft Sans Serif", 10F);
+            this.Name = "Form1";
             this.Text = "Form1";
             this.KeyPreview = true;
             this.KeyDown += new KeyEventHandler(this.Form1_KeyDown);

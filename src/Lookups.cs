@@ -70,7 +70,10 @@ namespace ZalleDor
                         string[] f = line.Split(';');
                         if (!line.StartsWith("#") && f.Length == 7)
                         {
-                            entries.Add(new CountryEntry { Prefix = f[0], Entity = f[1], Continent = f[2], CQZone = f[3], ITUZone = f[4], Latitude = double.Parse(f[5], System.Globalization.CultureInfo.InvariantCulture), Longitude = double.Parse(f[6], System.Globalization.CultureInfo.InvariantCulture) });
+                            foreach (string prefix in f[0].Split(','))
+                            {
+                                entries.Add(new CountryEntry { Prefix = prefix, Entity = f[1], Continent = f[2], CQZone = f[3], ITUZone = f[4], Latitude = double.Parse(f[5], System.Globalization.CultureInfo.InvariantCulture), Longitude = double.Parse(f[6], System.Globalization.CultureInfo.InvariantCulture) });
+                            }
                         }
                     }
                 }
@@ -177,15 +180,17 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Fills the empty category, name and section boxes for a call in the history file.
+        /// Sets the name box to the call's name in the history file, empty for a call not in it,
+        /// and fills the empty category and section boxes.
         /// </summary>
         public static void LookupCall(string call, Label dialogue, TextBox t1, TextBox t2, TextBox category, TextBox t4, TextBox t5, TextBox name, TextBox t7,
             TextBox section, TextBox t9, TextBox t10, TextBox t11, TextBox t12, TextBox t13, TextBox t14, TextBox t15, TextBox t16, TextBox t17, int option)
         {
             string[] f;
+            name.Text = "";
             if (Variables.HistoryFileEnabled && Calls.TryGetValue(call, out f))
             {
-                if (name.TextLength == 0) { name.Text = f[1]; }
+                name.Text = f[1];
                 if (category.TextLength == 0) { category.Text = f[2]; }
                 if (section.TextLength == 0) { section.Text = f[3]; }
             }
@@ -254,6 +259,16 @@ namespace ZalleDor
         public static string ConvertBearingToLetters(double bearing)
         {
             return CompassPoints[(int)Math.Round(((bearing % 360) + 360) % 360 / 22.5) % 16];
+        }
+
+        /// <summary>
+        /// Opens a page in the desktop's browser; on Linux through xdg-open, since Mono no longer
+        /// hands an address to it by itself.
+        /// </summary>
+        public static void OpenWebPage(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix) { System.Diagnostics.Process.Start("xdg-open", url); }
+            else { System.Diagnostics.Process.Start(url); }
         }
 
         public static void DisplayHelpAbout()

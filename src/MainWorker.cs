@@ -17,6 +17,7 @@ namespace ZalleDor
         public static int SectionCounter = 0;
 
         public static Int32 LastLoadedPrimaryKeyNumberIncrement = 0;
+        public static DateTime LogLoadedAt = DateTime.MinValue;
         public static int CCounter = 0;
         public static int CWContactCount = 0;
         public static int PHContactCount = 0;
@@ -178,6 +179,7 @@ namespace ZalleDor
         /// </summary>
         public static void OpenLogFile(string file)
         {
+            LogLoadedAt = DateTime.UtcNow;
             lock (QSOList.QSOlist)
             {
                 ReadRecords(file, "SELECT * FROM tblContacts ORDER BY fldPrimaryKey", QSOList.QSOlist);
@@ -465,14 +467,15 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Shows the bands and modes on which the call was already worked.
+        /// Shows the bands and modes on which the call was already worked, nothing for a call
+        /// never worked; a dupe warning for the call stands.
         /// </summary>
         public static void CallTab(TextBox call, Label dialogue, Label duplicates, Label smallDialogue)
         {
             string worked = DupeCheck.WorkedOn(call.Text);
-            if (worked.Length > 0)
+            if (!duplicates.Text.StartsWith("Dupe: " + call.Text + " "))
             {
-                duplicates.Text = call.Text + " worked on: " + worked;
+                duplicates.Text = worked.Length > 0 ? call.Text + " worked on: " + worked : "";
             }
         }
 

@@ -157,6 +157,10 @@ namespace ZalleDor
             }
             try
             {
+                if (client != null && client.Client.Poll(0, SelectMode.SelectRead) && client.Available == 0)
+                {
+                    CloseClient(); // the other program has closed the connection
+                }
                 if (client == null)
                 {
                     client = new TcpClient();
@@ -166,7 +170,9 @@ namespace ZalleDor
                 }
                 byte[] data = System.Text.Encoding.UTF8.GetBytes(command + "\r\n");
                 client.GetStream().Write(data, 0, data.Length);
-                return reader.ReadLine();
+                string answer = reader.ReadLine();
+                if (answer == null) { CloseClient(); }
+                return answer;
             }
             catch (Exception)
             {
@@ -185,7 +191,11 @@ namespace ZalleDor
             foreach (VariablesQSORecord qso in records)
             {
                 string answer = Ask("<CMD><ADD><XMLDATA>" + NetworkLogging.CreateStringRecord(qso) + "</XMLDATA></CMD>");
-                if (answer == null) { return; }
+                if (answer == null)
+                {
+                    if (N3FJPTCP.Dialogue != null) { N3FJPTCP.Dialogue.Text = "Unable to reach the other program's API at " + Variables.N3FJPAPIClientHost + ":" + Variables.N3FJPAPIClientPort + "; " + taken + " of " + records.Count + " contacts were taken."; }
+                    return;
+                }
                 if (N3FJPTCP.Tag(answer, "VALUE") == "TRUE") { taken++; }
             }
             if (N3FJPTCP.Dialogue != null && client != null)

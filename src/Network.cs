@@ -18,6 +18,11 @@ namespace ZalleDor
         /// </summary>
         public event System.Action<string, System.Net.Sockets.TcpClient> MessageReceived;
 
+        /// <summary>
+        /// Raised, on a network thread, when a client has connected to the server, at either end.
+        /// </summary>
+        public event System.Action Connected;
+
         private System.Net.Sockets.TcpListener listener;
         private readonly System.Collections.Generic.List<System.Net.Sockets.TcpClient> clients = new System.Collections.Generic.List<System.Net.Sockets.TcpClient>();
         private System.Net.Sockets.TcpClient server;
@@ -42,6 +47,7 @@ namespace ZalleDor
                             System.Net.Sockets.TcpClient client = accepting.AcceptTcpClient();
                             lock (clients) { clients.Add(client); }
                             new System.Threading.Thread(() => Read(client, client)) { IsBackground = true }.Start();
+                            if (Connected != null) { Connected(); }
                         }
                     }
                     catch (System.Exception) { }
@@ -62,6 +68,7 @@ namespace ZalleDor
                     System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient(ServerName, Variables.NetworkPort);
                     server = client;
                     SendFromClientToServer("<BOR><NTWK><CHECK>");
+                    if (Connected != null) { Connected(); }
                     Read(client, null);
                 }
                 catch (System.Exception) { }

@@ -18,10 +18,10 @@ namespace ZalleDor
         private static readonly object port = new object();
         private System.Threading.Thread pollThread;
         private volatile bool polling;
-        private string lastBand = "", lastMode = "";
 
         /// <summary>
-        /// Raised, on the polling thread, with the band and mode when either changes.
+        /// Raised, on the polling thread, with the rig's band and mode when either differs from
+        /// the window's: the rig decides them while it is polled.
         /// </summary>
         public event Action<string, string> BandOrModeChanged;
 
@@ -70,11 +70,9 @@ namespace ZalleDor
                     PollingRig = true;
                     string band = BandSectionStateLookup.BandFromFrequency((hz / 1000000).ToString());
                     string mode = rigMode == "CW" || rigMode == "CWR" ? "CW" : rigMode == "USB" || rigMode == "LSB" || rigMode == "AM" || rigMode == "FM" ? "PH" : "DIG";
-                    if ((band != lastBand || mode != lastMode) && band.Length > 0)
+                    if ((band != Variables.currentBand || mode != PH_CWorDig(Variables.currentMode)) && band.Length > 0 && BandOrModeChanged != null)
                     {
-                        lastBand = band;
-                        lastMode = mode;
-                        if (BandOrModeChanged != null) { BandOrModeChanged(band, mode); }
+                        BandOrModeChanged(band, mode);
                     }
                 }
                 catch (Exception)
@@ -94,7 +92,6 @@ namespace ZalleDor
                 client.Close();
                 client = null;
             }
-            lastBand = lastMode = "";
         }
 
         /// <summary>

@@ -85,6 +85,17 @@ namespace ZalleDor.Tests
                     form.transferViaAPIToolStripMenuItem.PerformClick();
                     Assert.Equal("2 of 2 contacts were taken by the other program.", form.lblDialogue.Text);
                     Assert.Contains("<fldCall>VE3ABC</fldCall>", System.IO.File.ReadAllText(file));
+                    other.Kill();
+                    other.WaitForExit();
+                    other = Harness.Stub("generallog.py", port + " " + file, port);
+                    form.transferViaAPIToolStripMenuItem.PerformClick();
+                    Assert.Equal("2 of 2 contacts were taken by the other program.", form.lblDialogue.Text);
+                    Assert.Equal(4, System.IO.File.ReadAllLines(file).Length);
+                    other.Kill();
+                    other.WaitForExit();
+                    form.transferViaAPIToolStripMenuItem.PerformClick();
+                    Assert.StartsWith("Unable to reach the other program's API", form.lblDialogue.Text);
+                    other = Harness.Stub("generallog.py", port + " " + file, port);
                     form.lblDialogue.Text = "";
                     N3FJPAPIClient.CheckMasterFileForEntity("Canada", form.lblDialogue, "COUNTRYWORKED");
                     Assert.Equal("", form.lblDialogue.Text);

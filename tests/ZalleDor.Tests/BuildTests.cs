@@ -26,6 +26,7 @@ namespace ZalleDor.Tests
                 form.lblTimeUTC.Text = "";
                 Harness.Pump(1200);
                 Assert.Matches("^\\d\\d:\\d\\d:\\d\\d$", form.lblTimeUTC.Text);
+                Assert.Equal("", form.lblDialogue.Text);
                 Harness.Close(form);
             });
         }
@@ -51,8 +52,14 @@ namespace ZalleDor.Tests
                 Harness.Log(form, "K1ABC150", section: "CT");
                 Assert.Equal("1", form.lblQSO4.Text);
                 Assert.Equal("5", form.lblQSOPoints.Text);
-                Harness.Log(form, "N2XYZ", section: "ENY");
+                form.txtEntryCall.Text = "N2XYZ";
+                form.txtEntryClass.Text = "2O";
+                form.txtEntrySection.Text = "ENY";
+                form.txtEntrySpcNum.Text = "72F";
+                form.btnLogContact.PerformClick();
+                Harness.WaitForSave(form);
                 Assert.Equal("2", form.lblQSO4.Text);
+                Assert.Equal(3, MainWorker.CountRecords(MainWorker.userPathFile));
                 Assert.Equal("12", form.lblQSOPoints.Text);
                 Harness.Close(form);
             });

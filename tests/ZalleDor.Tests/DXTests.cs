@@ -30,17 +30,17 @@ namespace ZalleDor.Tests
                     Harness.Log(form, "G4ABC", section: "DX");
                     TcpClient other = new TcpClient("127.0.0.1", port);
                     StreamReader reader = new StreamReader(other.GetStream());
-                    byte[] login = System.Text.Encoding.ASCII.GetBytes("N0OTH\r\nDX 14025.0 G4ABC CW\r\nDX 7200.0 W7XYZ HPM 1O EWA\r\n");
+                    byte[] login = System.Text.Encoding.ASCII.GetBytes("N0OTH\r\nDX 14250.0 N5XX STX\r\nDX 14025.0 G4ABC CW\r\nDX 7200.0 W7XYZ HPM 1O EWA\r\n");
                     other.GetStream().Write(login, 0, login.Length);
                     DateTime end = DateTime.UtcNow.AddSeconds(10);
-                    while (form.lvDXSpot.Items.Count < 2 && DateTime.UtcNow < end) { Harness.Pump(100); }
+                    while (form.lvDXSpot.Items.Count < 3 && DateTime.UtcNow < end) { Harness.Pump(100); }
                     Assert.Equal(new[] { "W7XYZ", "7.20000", "United States", "Needed" }, form.lvDXSpot.Items[0].SubItems.Cast<System.Windows.Forms.ListViewItem.ListViewSubItem>().Skip(1).Take(4).Select(s => s.Text));
                     Assert.Equal(new[] { "G4ABC", "England", "Dupe" }, new[] { 1, 3, 4 }.Select(i => form.lvDXSpot.Items[1].SubItems[i].Text));
                     Assert.Equal(Variables.MultiplierColorNeededSpot, form.Controls["lblSecEWA"].ForeColor);
                     Harness.Call(form, "SectionMouseHover", form.Controls["lblSecEWA"], EventArgs.Empty);
                     Assert.StartsWith("Spot: W7XYZ on 7.20000", form.lblPossibleDuplicates.Text);
                     Harness.Call(form, "SectionMouseClick", form.Controls["lblSecEWA"], EventArgs.Empty);
-                    Assert.Equal("W7XYZ", form.txtEntryCall.Text);
+                    Assert.Equal("W7XYZ EWA", form.txtEntryCall.Text + " " + form.txtEntrySection.Text);
                     Assert.Equal("40", form.lblBand.Text);
                     form.txtEntryFrequency.Text = "7.20000";
                     Harness.Log(form, "W7XYZ", "1O", "EWA");
@@ -54,7 +54,9 @@ namespace ZalleDor.Tests
                     Harness.Log(form, "K5NEW", "1O", "NTX");
                     while (!(line = reader.ReadLine()).StartsWith("DX de K1TST")) { }
                     Assert.Contains("K5NEW", line);
-                    Assert.Equal("W7XYZ", form.txtEntryCall.Text);
+                    Assert.Equal("N5XX", form.txtEntryCall.Text);
+                    Harness.Log(form, "N5XX", "1O", "STX");
+                    Assert.Equal("", form.txtEntryCall.Text);
                     form.spotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.PerformClick();
                     form.jumpToNextSpotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.PerformClick();
                     Variables.currentBand = "40";

@@ -25,8 +25,13 @@ namespace ZalleDor.Tests
                 Assert.Equal(3, QSOList.QSOlist.Count);
                 form.txtEntryCall.Text = "W1AW";
                 Harness.Call(form, "txtEntryCall_Leave", form.txtEntryCall, EventArgs.Empty);
-                Assert.Equal("W1AW worked on: 40 CW, 40 PH, 20 PH", form.lblPossibleDuplicates.Text);
+                Assert.StartsWith("Dupe: W1AW", form.lblPossibleDuplicates.Text);
                 Variables.currentMode = "CW";
+                Harness.Call(form, "txtEntryCall_Leave", form.txtEntryCall, EventArgs.Empty);
+                Assert.Equal("W1AW worked on: 40 CW, 40 PH, 20 PH", form.lblPossibleDuplicates.Text);
+                form.txtEntryCall.Text = "W2AB";
+                Harness.Call(form, "txtEntryCall_Leave", form.txtEntryCall, EventArgs.Empty);
+                Assert.Equal("", form.lblPossibleDuplicates.Text);
                 Harness.Close(form);
             });
         }
@@ -62,7 +67,7 @@ namespace ZalleDor.Tests
                 Assert.Equal("Bearing: " + (bearing + 180), form.lblFormBearing.Text);
                 Harness.Call(form, "lblFormBearing_Click", null, EventArgs.Empty);
                 Variables.BearingAsCompassPoint = true;
-                form.txtEntryCall.Text = "JA1XYZ";
+                form.txtEntryCall.Text = "JH1ABC";
                 Assert.Equal("Bearing: NNW", form.lblFormBearing.Text);
                 Variables.BearingAsCompassPoint = false;
                 Harness.Close(form);
@@ -109,7 +114,10 @@ namespace ZalleDor.Tests
                 Assert.Equal("3O", form.txtEntryClass.Text);
                 Assert.Equal("CT", form.txtEntrySection.Text);
                 Assert.Equal("K1ABC: Hiram", form.lblDialogue.Text);
-                form.EscReset();
+                Harness.Log(form, "K1ABC", "3O", "CT");
+                form.txtEntryCall.Text = "N2XYZ";
+                Harness.Call(form, "txtEntryCall_Leave", form.txtEntryCall, EventArgs.Empty);
+                Assert.Equal("", form.txtEntryNameR.Text);
                 Harness.Log(form, "N2XYZ", "1H", "ENY");
                 Harness.Close(form);
                 string[] lines = System.IO.File.ReadAllLines(MainWorker.userPathShared + "/History.txt");

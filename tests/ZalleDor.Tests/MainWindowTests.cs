@@ -191,6 +191,7 @@ namespace ZalleDor.Tests
                 form.SetBounds(20, 30, 1200, 800);
                 Harness.Close(form);
                 form = Harness.Start(false);
+                Assert.True(ApplicationPath.FileExists(MainWorker.userPathSettings + "\\Form1.xml"));
                 Assert.Equal(1200, form.Width);
                 Assert.Equal(800, form.Height);
                 Harness.Close(form);
@@ -211,6 +212,11 @@ namespace ZalleDor.Tests
                 Harness.Call(form, "fileTimer_Tick", null, EventArgs.Empty);
                 Assert.Equal("K2OTHER", form.listView1.Items[0].SubItems[4].Text);
                 Assert.Equal("2", form.lblQSO4.Text);
+                System.Threading.Thread.Sleep(20);
+                MainWorker.CreateNewAccessDatabase(MainWorker.userPathFile);
+                MainWorker.WriteEditDeleteFile(MainWorker.userPathFile, false);
+                Harness.Call(form, "fileTimer_Tick", null, EventArgs.Empty);
+                Assert.Empty(form.listView1.Items);
                 Harness.Close(form);
             });
         }

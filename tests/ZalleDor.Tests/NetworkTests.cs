@@ -48,6 +48,8 @@ namespace ZalleDor.Tests
                 Form1 form = Harness.Start(false);
                 TcpClient peer = new TcpClient("127.0.0.1", port);
                 StreamReader reader = new StreamReader(peer.GetStream());
+                Harness.Pump(300);
+                Assert.Contains("<FROM>server</FROM>", Next(reader, "<TRANSACTION>BAND<"));
                 Send(peer, Frame("ADD", NetworkLogging.CreateStringRecord(new VariablesQSORecord { fldCall = "K2ABC", fldSection = "ENY", fldModeContest = "CW", fldPoints = 1 })));
                 Assert.Contains("<fldCall>K2ABC</fldCall>", Next(reader, "<TRANSACTION>ADD<"));
                 Harness.Log(form, "W1AW");
@@ -86,6 +88,8 @@ namespace ZalleDor.Tests
                 TcpClient peer = accepted.Result;
                 StreamReader reader = new StreamReader(peer.GetStream());
                 Assert.Equal("<BOR><NTWK><CHECK>", reader.ReadLine());
+                Harness.Pump(300);
+                Assert.Contains("<FROM>client</FROM>", Next(reader, "<TRANSACTION>BAND<"));
                 Send(peer, Frame("CHECK", "<COUNT>1</COUNT><LAST>1</LAST>"));
                 Assert.Equal("<BOR><NTWK><LOGREQUEST>", Next(reader, "LOGREQUEST"));
                 Send(peer, Frame("LOG", "<REC>" + NetworkLogging.CreateStringRecord(new VariablesQSORecord { fldPrimaryKey = 1, fldCall = "K2ABC", fldSection = "ENY", fldModeContest = "CW", fldPoints = 1 }) + "</REC>"));

@@ -21,16 +21,20 @@ namespace ZalleDor.Tests
                     System.Threading.Thread.Sleep(500);
                     Form1 form = Harness.Start(false);
                     RigInterface.ChangeFrequency(7.03, true, false);
+                    System.Diagnostics.Process.Start("rigctl", "-m 2 -r 127.0.0.1:" + port + " M CW 0").WaitForExit();
                     DateTime end = DateTime.UtcNow.AddSeconds(10);
-                    while (form.lblBand.Text != "40" && DateTime.UtcNow < end) { Harness.Pump(100); }
+                    while ((form.lblBand.Text != "40" || form.lblMode.Text != "CW") && DateTime.UtcNow < end) { Harness.Pump(100); }
                     Assert.True(RigInterface.PollingRig);
                     Assert.Equal("7.03000", RigInterface.strFrequency);
-                    Assert.Equal("40", form.lblBand.Text);
-                    Assert.Equal("PH", Variables.currentMode);
                     Harness.Pump(1100);
                     Assert.Equal("7.03000", form.lblUserFrequency.Text);
                     Harness.Log(form, "W1AW");
-                    Assert.Equal("40", QSOList.QSOlist[0].fldBand);
+                    Assert.Equal("40 CW 7.03000", QSOList.QSOlist[0].fldBand + " " + QSOList.QSOlist[0].fldMode + " " + QSOList.QSOlist[0].fldFrequency);
+                    form.band20ToolStripMenuItem.PerformClick();
+                    end = DateTime.UtcNow.AddSeconds(5);
+                    while (form.lblBand.Text != "40" && DateTime.UtcNow < end) { Harness.Pump(100); }
+                    Harness.Log(form, "K3PHN");
+                    Assert.Equal("40", QSOList.QSOlist[1].fldBand);
                     Harness.Close(form);
                     Assert.False(RigInterface.PollingRig);
                     RigInterface.RigName = "None";

@@ -51,8 +51,13 @@ namespace ZalleDor.Tests
                 station.Close();
                 Assert.Equal("W1AW CT 72F", form.lblUrCall.Text + " " + form.lblUrSec.Text + " " + form.lblUrTemp.Text);
                 Assert.Equal("2O", Variables.userClass);
+                Harness.Answer("=45f", "OK", "=", "OK", "Yes");
+                Harness.Call(form, "temperatureToolStripMenuItem_Click", null, EventArgs.Empty);
+                Harness.Call(form, "temperatureToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("45F", form.lblUrTemp.Text);
                 Harness.Log(form, "K2ABC", section: "ENY");
-                Assert.Equal("KO K1OP", QSOList.QSOlist[0].fldInitials + " " + QSOList.QSOlist[0].fldOperator);
+                Assert.Equal("KO K1OP 45F", QSOList.QSOlist[0].fldInitials + " " + QSOList.QSOlist[0].fldOperator + " " + QSOList.QSOlist[0].fldCheck);
+                Harness.Call(form, "veiwOnlineHelpToolStripMenuItem_Click", null, EventArgs.Empty);
                 frmVoiceNavigation voice = new frmVoiceNavigation();
                 voice.Show();
                 voice.choices[2].Checked = true;
@@ -134,6 +139,8 @@ namespace ZalleDor.Tests
                 Harness.Call(form, "resetColorsToDarkThemeToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(Variables.FormColor, form.BackColor);
                 Assert.Equal(Variables.MultiplierColorRemaining, form.Controls["lblSecCT"].ForeColor);
+                Assert.Equal(Variables.TextBoxBackColor, form.txtEntrySection.BackColor);
+                Assert.Equal(Variables.TextBoxForeColor, form.txtEntrySection.ForeColor);
                 Harness.Close(form);
                 Variables.FormColor = System.Drawing.SystemColors.Control;
                 form = Harness.Start(false);
