@@ -163,7 +163,8 @@ namespace ZalleDor
         private void DisplayFrequencyIfPolling()
         {
             // The frequency label is hidden whenever the rig is not being polled, and it is
-            // rewritten only when the text changes, to avoid needless repaints every second.
+            // rewritten only when the text changes, to avoid needless repaints every second. The
+            // entry row's frequency box follows the rig, so each contact carries its frequency.
             if (lblUserFrequency.Visible == true && RigInterface.PollingRig == false)
             {
                 lblUserFrequency.Visible = false;

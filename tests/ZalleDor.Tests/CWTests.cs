@@ -11,7 +11,8 @@ namespace ZalleDor.Tests
     {
         /// <summary>
         /// A keyer at the other end of a loopback connection: it answers host open with a
-        /// version byte, and reports busy and idle around each character it keeps.
+        /// version byte, keeps each speed command as {WPM}, and reports busy and idle around
+        /// each character it keeps.
         /// </summary>
         private static StringBuilder Keyer(TcpListener listener)
         {
