@@ -35,6 +35,8 @@ namespace ZalleDor.Tests
             Harness.Run(() =>
             {
                 Form1 form = Harness.Start();
+                // A disabled dialog ignores Close: let the start-up logo come and go first.
+                while (form.tmrOnStartAfterLoad.Enabled) { Harness.Pump(100); }
                 Timer answer = new Timer { Interval = 200 };
                 string message = null;
                 answer.Tick += (sender, e) =>
