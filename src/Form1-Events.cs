@@ -164,10 +164,15 @@ namespace ZalleDor
         {
             // The frequency label is hidden whenever the rig is not being polled, and it is
             // rewritten only when the text changes, to avoid needless repaints every second. The
-            // entry row's frequency box follows the rig, so each contact carries its frequency.
+            // entry row's frequency box follows the rig, so each contact carries its frequency,
+            // and the rig's frequency leaves it when the rig is no longer polled.
             if (lblUserFrequency.Visible == true && RigInterface.PollingRig == false)
             {
                 lblUserFrequency.Visible = false;
+                if (txtEntryFrequency.Text == lblUserFrequency.Text)
+                {
+                    txtEntryFrequency.Text = "";
+                }
             }
             if (RigInterface.PollingRig == true)
             {

@@ -284,7 +284,11 @@ namespace ZalleDor
         private void SubscribeNetworkBandAndChat(NetworkBandAndChat network)
         {
             network.MessageReceived += (message, client) => BeginInvoke((Action)(() => NetworkMessage(message, client)));
-            network.Connected += () => BeginInvoke((Action)SendBandStatus);
+            network.Connected += () => BeginInvoke((Action)(() =>
+            {
+                SendBandStatus();
+                if (lblDialogue.Text.StartsWith("Attempting to connect to ")) { lblDialogue.Text = ""; }
+            }));
             formNetworkDisplay.btnApply.Click += (sender, e) =>
             {
                 formNetworkDisplay.ApplySettings();

@@ -60,7 +60,8 @@ namespace ZalleDor
 
         private void Poll()
         {
-            while (polling)
+            // A thread of an earlier OpenPort ends here, so the rig is asked once a second.
+            while (polling && pollThread == System.Threading.Thread.CurrentThread)
             {
                 try
                 {
@@ -91,6 +92,8 @@ namespace ZalleDor
             {
                 client.Close();
                 client = null;
+                // rigctld may drop a connection opened while it is still closing the one before.
+                System.Threading.Thread.Sleep(100);
             }
         }
 

@@ -90,6 +90,7 @@ namespace ZalleDor.Tests
                 Assert.Equal("<BOR><NTWK><CHECK>", reader.ReadLine());
                 Harness.Pump(300);
                 Assert.Contains("<FROM>client</FROM>", Next(reader, "<TRANSACTION>BAND<"));
+                Assert.Equal("", form.lblDialogue.Text);
                 Send(peer, Frame("CHECK", "<COUNT>1</COUNT><LAST>1</LAST>"));
                 Assert.Equal("<BOR><NTWK><LOGREQUEST>", Next(reader, "LOGREQUEST"));
                 Send(peer, Frame("LOG", "<REC>" + NetworkLogging.CreateStringRecord(new VariablesQSORecord { fldPrimaryKey = 1, fldCall = "K2ABC", fldSection = "ENY", fldModeContest = "CW", fldPoints = 1 }) + "</REC>"));

@@ -9,7 +9,9 @@ namespace ZalleDor.Tests
         public void PollsAndTunesRigctldsDummyRig()
         {
             int port = 45000 + new Random().Next(1000);
-            System.Diagnostics.Process rigctld = System.Diagnostics.Process.Start("rigctld", "-m 1 -T 127.0.0.1 -t " + port);
+            string trace = System.IO.Path.GetTempFileName();
+            System.Diagnostics.Process rigctld = System.Diagnostics.Process.Start("sh", "-c \"exec rigctld -m 1 -T 127.0.0.1 -vvvv -t " + port + " 2>" + trace + "\"");
+            Func<int> polls = () => System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(trace), "rigctl_get_freq entered").Count;
             try
             {
                 Harness.Run(() =>
@@ -35,6 +37,15 @@ namespace ZalleDor.Tests
                     while (form.lblBand.Text != "40" && DateTime.UtcNow < end) { Harness.Pump(100); }
                     Harness.Log(form, "K3PHN");
                     Assert.Equal("40", QSOList.QSOlist[1].fldBand);
+                    form.RFI.OpenPort();
+                    form.RFI.OpenPort();
+                    Harness.Pump(1100);
+                    int asked = polls();
+                    Harness.Pump(3000);
+                    Assert.InRange(polls() - asked, 1, 3);
+                    form.RFI.ClosePort();
+                    Harness.Pump(1100);
+                    Assert.Equal("", form.txtEntryFrequency.Text);
                     Harness.Close(form);
                     Assert.False(RigInterface.PollingRig);
                     RigInterface.RigName = "None";
