@@ -339,6 +339,9 @@ namespace ZalleDor
             {
                 UserPreferencesGeneric prefs = new UserPreferencesGeneric();
                 prefs.LoadSettingsFile(MainWorker.userPathSettings + @"\MainListColumnWidth.xml");
+                // Widths are stored as if the form were 1920 wide (SaveColumnWidth), so they are
+                // scaled back to the width that the form opens at.
+                double formWidth = (Variables.FormWidth > 100 ? Variables.FormWidth : this.Width) / 1920.0;
                 for (Int32 intColumn = 0; intColumn < this.listView1.Columns.Count; intColumn++)
                 {
                     // A column with no stored entry, or an entry that is not an integer, keeps its
@@ -349,7 +352,7 @@ namespace ZalleDor
                         Int32 widthInt32 = 0;
                         if (Int32.TryParse(widthString, out widthInt32) == true)
                         {
-                            this.listView1.Columns[intColumn].Width = widthInt32;
+                            this.listView1.Columns[intColumn].Width = (int)Math.Round(widthInt32 * formWidth);
                         }
                     }
                 }

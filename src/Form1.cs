@@ -169,14 +169,14 @@ namespace ZalleDor
             listView1.Columns[3].DisplayIndex = 6;
             listView1.Columns[30].DisplayIndex = 7;
 
-            // Right alignment by index: 3 Bnd, 19 Frequency, 42 Pnts, 56 # R, 57 # S, 64 Off.
+            // Right alignment by index: 3 Bnd, 19 Frequency, 42 Pnts, 56 # R, 57 # S, 63 Off.
             // These indexes must be kept in step with the column list.
             listView1.Columns[3].TextAlign = HorizontalAlignment.Right;
             listView1.Columns[19].TextAlign = HorizontalAlignment.Right;
             listView1.Columns[42].TextAlign = HorizontalAlignment.Right;
             listView1.Columns[56].TextAlign = HorizontalAlignment.Right;
             listView1.Columns[57].TextAlign = HorizontalAlignment.Right;
-            listView1.Columns[64].TextAlign = HorizontalAlignment.Right;
+            listView1.Columns[63].TextAlign = HorizontalAlignment.Right;
 
             // Stored widths and order are loaded after the defaults, so saved user layout wins
             // over the hard-coded widths and display indexes set above.
@@ -512,6 +512,7 @@ namespace ZalleDor
             {
                 frmFENVIDEXLogo Logo = new frmFENVIDEXLogo();
                 Logo.ShowDialog();
+                Logo.Dispose();
             }
             catch (Exception ex)
             {
