@@ -165,8 +165,8 @@ namespace ZalleDor
         {
             Show(line + "\r\n");
             Spot spot = Spot.Parse(line);
-            if (spot == null || ResizeDXSpotting.f == null) { return; }
-            ResizeDXSpotting.f.BeginInvoke((Action)(() => ((Form1)ResizeDXSpotting.f).ShowSpot(spot)));
+            if (spot == null || ResizeDXSpotting.MainForm == null) { return; }
+            ResizeDXSpotting.MainForm.BeginInvoke((Action)(() => ((Form1)ResizeDXSpotting.MainForm).ShowSpot(spot)));
         }
 
         public void Send(string command)
@@ -202,14 +202,14 @@ namespace ZalleDor
     /// </summary>
     internal static class ResizeDXSpotting
     {
-        public static Form f;
-        public static ListView c;
+        public static Form MainForm;
+        public static ListView SpotList;
 
         public static void ResizeForDXSpotting()
         {
-            Control list = f.Controls["listView1"];
-            c.Visible = MainWorker.telnetWorker.TelnetEnabled();
-            list.Height = (c.Visible ? c.Top - 4 : c.Bottom) - list.Top;
+            Control list = MainForm.Controls["listView1"];
+            SpotList.Visible = MainWorker.telnetWorker.TelnetEnabled();
+            list.Height = (SpotList.Visible ? SpotList.Top - 4 : SpotList.Bottom) - list.Top;
         }
     }
 
@@ -256,7 +256,7 @@ namespace ZalleDor
             Variables.TelnetLoginCall = txtLogin.Text.ToUpper();
             Variables.TelnetKeepAlive = chkKeepAlive.Checked;
             MainWorker.SaveSettings();
-            if (ResizeDXSpotting.f != null) { ResizeDXSpotting.ResizeForDXSpotting(); }
+            if (ResizeDXSpotting.MainForm != null) { ResizeDXSpotting.ResizeForDXSpotting(); }
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

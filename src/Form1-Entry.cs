@@ -292,15 +292,15 @@ namespace ZalleDor
                 prefs.LoadSettingsFile(MainWorker.userPathSettings + @"\MainListColumnOrder.xml");
                 for (Int32 intColumn = 0; intColumn < this.listView1.Columns.Count; intColumn++)
                 {
-                    String widthString = prefs.GetUserPerferences(this.listView1.Columns[intColumn].Text, "");
+                    String orderString = prefs.GetUserPerferences(this.listView1.Columns[intColumn].Text, "");
                     // A column with no stored entry, or an entry that is not an integer, keeps its
                     // current display index.
-                    if (widthString.Length > 0)
+                    if (orderString.Length > 0)
                     {
-                        Int32 widthInt32 = 0;
-                        if (Int32.TryParse(widthString, out widthInt32) == true)
+                        Int32 orderInt32 = 0;
+                        if (Int32.TryParse(orderString, out orderInt32) == true)
                         {
-                            this.listView1.Columns[intColumn].DisplayIndex = widthInt32;
+                            this.listView1.Columns[intColumn].DisplayIndex = orderInt32;
                         }
                     }
                 }

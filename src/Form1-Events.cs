@@ -593,23 +593,23 @@ namespace ZalleDor
         {
             // The sender must be a Label, because these handlers are attached only to the section
             // labels.
-            Label obj = (Label)sender;
-            lblPossibleDuplicates.Text = LookupFullSectionName(obj.Text) + "   " + MainWorker.SectionContactTotals(obj.Text);
+            Label sectionLabel = (Label)sender;
+            lblPossibleDuplicates.Text = LookupFullSectionName(sectionLabel.Text) + "   " + MainWorker.SectionContactTotals(sectionLabel.Text);
             // A spot is shown on hover only for sections colored as needed and spotted.
-            if (obj.ForeColor == Variables.MultiplierColorNeededSpot)
+            if (sectionLabel.ForeColor == Variables.MultiplierColorNeededSpot)
             {
-                DisplaySpotOnMouseHover(obj.Text);
+                DisplaySpotOnMouseHover(sectionLabel.Text);
             }
         }
 
         private void SectionMouseClick(object sender, System.EventArgs e)
         {
-            Label obj = (Label)sender;
+            Label sectionLabel = (Label)sender;
             // A click copies the section into the entry box and then tunes to the last spot for
             // that section.
-            txtEntrySection.Text = obj.Text;
+            txtEntrySection.Text = sectionLabel.Text;
             txtEntrySection.Focus();
-            TuneToLastSpotAfterLblSectionClick(obj.Text);
+            TuneToLastSpotAfterLblSectionClick(sectionLabel.Text);
         }
 
         #region ==== LOAD SECTIONS
@@ -837,7 +837,7 @@ namespace ZalleDor
                 if (lvDXSpot.SelectedItems.Count > 0)
                 {
                     // Spot columns are read by position: 1 is the call, 2 is the frequency and 3
-                    // is the comment.
+                    // is the QTH.
                     txtEntryCall.Text = lvDXSpot.SelectedItems[0].SubItems[1].Text;
                     txtEntryCall.SelectionLength = 0;
                     txtEntryCall.SelectionStart = txtEntryCall.TextLength;

@@ -92,12 +92,12 @@ namespace ZalleDor
             this.lblNew.Visible = false;
             if (this.txtEntrySection.TextLength > 1)
             {
-                bool flag = false;
+                bool matched = false;
                 for (int i = 0; i < MainWorker.SectionCounter; i++)
                 {
                     if (this.txtEntrySection.Text == MainWorker.lblSecCtl[i].Text)
                     {
-                        flag = true;
+                        matched = true;
                         // A match not yet in the worked color leaves the loop and shows the label.
                         // A match in the worked color returns with the label still hidden.
                         if (MainWorker.lblSecCtl[i].ForeColor != Variables.MultiplierColorWorked)
@@ -107,7 +107,7 @@ namespace ZalleDor
                         return;
                     }
                 }
-                if (flag)
+                if (matched)
                 {
                     this.lblNew.Visible = true;
                 }

@@ -293,8 +293,8 @@ namespace ZalleDor
 
             // The resizer is given the form and spot list before use, because ResizeForDXSpotting
             // works through these static fields.
-            ResizeDXSpotting.f = this;
-            ResizeDXSpotting.c = lvDXSpot;
+            ResizeDXSpotting.MainForm = this;
+            ResizeDXSpotting.SpotList = lvDXSpot;
             if (MainWorker.telnetWorker.TelnetEnabled())
             {
                 ResizeDXSpotting.ResizeForDXSpotting();
