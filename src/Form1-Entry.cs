@@ -27,7 +27,6 @@ namespace ZalleDor
             // The file timer is stopped for the whole sort so that a timer tick does not reload or
             // poll the log while it is being recreated.
             this.fileTimer.Enabled = false;
-            System.Int32 SavedLastLoadedPrimaryKeyNumberIncrement = MainWorker.LastLoadedPrimaryKeyNumberIncrement;
             System.Media.SystemSounds.Asterisk.Play();
             System.Windows.Forms.DialogResult result1 = System.Windows.Forms.MessageBox.Show("Use this function to sort your log by date and time.\r\n\r\n"
                 + "Note that after you execute this function, if you previously deleted QSO records, some of your QSOs may be assigned new, lower record numbers.\r\n\r\n"
@@ -35,9 +34,7 @@ namespace ZalleDor
                 + MainWorker.userPathFile + ".\r\n\r\n"
                 + "Once executed, this function can not be undone.  If you are uncertain, please first create a backup by clicking File > Export ADIF.\r\n\r\n"
                 + "Please click OK to continue or Cancel to exit.", "Sort Log on Date", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
-            // Comparing the text of the DialogResult is the same as comparing it with
-            // DialogResult.OK.
-            if (result1.ToString() == "OK")
+            if (result1 == DialogResult.OK)
             {
                 try
                 {
@@ -214,7 +211,7 @@ namespace ZalleDor
             this.Listview1RightClickDetect = false;
             // This records whether the latest press was the right button, so later list handlers
             // can tell a context click from a selection.
-            if (e.Button.ToString() == "Right")
+            if (e.Button == MouseButtons.Right)
             {
                 this.Listview1RightClickDetect = true;
             }
@@ -325,10 +322,10 @@ namespace ZalleDor
                 // on a 1280-wide working area the ratio is 1.5. A form 960 wide gives formWidth
                 // 0.75, so a 100-pixel column is stored as 100 / 0.75 * 1.5 = 200.
                 double ratio = 1920.0f / System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
-                double formWidth = (float)this.Width / (float)System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
+                double formWidth = (float)this.Width / System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
                 for (Int32 intColumn = 0; intColumn < this.listView1.Columns.Count; intColumn++)
                 {
-                    prefs.UpdateUserPreferences(this.listView1.Columns[intColumn].Text, Math.Round(((float)this.listView1.Columns[intColumn].Width / formWidth) * ratio, 0).ToString());
+                    prefs.UpdateUserPreferences(this.listView1.Columns[intColumn].Text, Math.Round((this.listView1.Columns[intColumn].Width / formWidth) * ratio, 0).ToString());
                 }
                 prefs.SaveSettingsFile(MainWorker.userPathSettings + @"\MainListColumnWidth.xml");
             }

@@ -369,9 +369,7 @@ namespace ZalleDor
         private void UpdateTimeLabels()
         {
             int QSOsInLast20 = 0, QSOsInLast60 = 0;
-            // The timestamp variable only receives parsed values. Its starting value is never
-            // read.
-            DateTime timestamp = Convert.ToDateTime("1900/01/01");
+            DateTime timestamp;
             string strLocalHost = System.Net.Dns.GetHostName();
 
             // The loop walks from the newest end of the list and stops at the first contact older
@@ -389,7 +387,7 @@ namespace ZalleDor
                         TimeSpan ts = GetAndSetSystemTime.GetCurrentSystemDateAndTimeFormatted() - timestamp;
                         // The age is truncated to whole minutes. For example, 1 day, 2 hours and 5
                         // minutes gives 1565.
-                        int iMin = (int)(ts.Minutes + (ts.Hours * 60) + (ts.Days * 24 * 60));
+                        int iMin = ts.Minutes + (ts.Hours * 60) + (ts.Days * 24 * 60);
                         // Ages from 0 through 20 minutes count toward the 20-minute figure.
                         if (iMin < 21)
                         {
@@ -852,8 +850,7 @@ namespace ZalleDor
                         RigInterface.ChangeFrequency(fspot, true, false);
                     }
 
-                    string smode = "SSB";
-                    smode = RigInterface.DetermineMode(fspot, smode, false);
+                    string smode = RigInterface.DetermineMode(fspot, "SSB", false);
 
                     // Any mode other than CW is logged as SSB.
                     if (smode != "CW")

@@ -547,18 +547,16 @@ namespace ZalleDor
             {
                 if (MessageBox.Show("The height and width of the form must match the height and width of your primary screen's working area.\r\n\r\nForm Height = " + Convert.ToString(this.Height) + "\r\nScreen Height = " + Convert.ToString(Screen.PrimaryScreen.WorkingArea.Height) + "\r\n\r\nForm Width = " + Convert.ToString(this.Width) + "\r\nScreen Width = " + Convert.ToString(Screen.PrimaryScreen.WorkingArea.Width) + "\r\n\r\nDo you wish to set AC Log to your screen dimensions now?", "Correct Dimensions", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    Object sender = new object();
-                    System.EventArgs e = new System.EventArgs();
                     // The form is first moved to the origin of the working area. Otherwise a
                     // full-size form placed on another monitor would run off the primary screen.
                     this.Left = Screen.PrimaryScreen.WorkingArea.Left; //ensure that the form is on the primary screen
                     this.Top = Screen.PrimaryScreen.WorkingArea.Top;
                     // The size change is wrapped in the same begin and end calls as a manual drag,
                     // so the layout scales the same way.
-                    this.Form1_ResizeBegin(sender, e);
+                    this.Form1_ResizeBegin(this, EventArgs.Empty);
                     this.Width = Screen.PrimaryScreen.WorkingArea.Width;
                     this.Height = Screen.PrimaryScreen.WorkingArea.Height;
-                    this.Form1_ResizeEnd(sender, e);
+                    this.Form1_ResizeEnd(this, EventArgs.Empty);
                     // Pending paint and layout messages are processed so the user sees the resized
                     // form before being asked to confirm it.
                     System.Windows.Forms.Application.DoEvents();

@@ -464,9 +464,8 @@ namespace ZalleDor
                 {
                     if (c.Name.Substring(0, 8) == "txtEntry" || c.Name == "lblDialogue")
                     {
-                        Control temp = c;
-                        MyTextBoxes.Add(temp);
-                        temp.TextChanged += new EventHandler(N3FJPTCPControlChange);
+                        MyTextBoxes.Add(c);
+                        c.TextChanged += new EventHandler(N3FJPTCPControlChange);
                     }
                 }
 
@@ -556,9 +555,6 @@ namespace ZalleDor
             }
             else
             {
-                System.Diagnostics.Stopwatch LogContactTester = new System.Diagnostics.Stopwatch();
-                LogContactTester.Start();
-
                 accessingDatabase = true;
 
                 // fileTimer is paused while the record is built so a refresh cannot reload the
@@ -666,20 +662,17 @@ namespace ZalleDor
                     QSORecord.fldTenTen = txtEntry1010.Text;
                     QSORecord.fldTransmitterID = Variables.userTransmitterID;
 
-                    DateTime str = DateTime.UtcNow;
-
                     // Live logging takes today's UTC date and the UTC clock label. Post-contest
                     // entry takes the typed date and time instead, and an unparsable date makes
                     // Convert.ToDateTime throw.
                     if (!PostContestMode)
                     {
-                        QSORecord.fldDateStr = str.ToString("yyyy/MM/dd");
+                        QSORecord.fldDateStr = DateTime.UtcNow.ToString("yyyy/MM/dd");
                         QSORecord.fldTimeOnStr = lblTimeUTC.Text;
                     }
                     else
                     {
-                        DateTime temp = Convert.ToDateTime(txtEntryDate.Text);
-                        QSORecord.fldDateStr = temp.ToString("yyyy/MM/dd"); ;
+                        QSORecord.fldDateStr = Convert.ToDateTime(txtEntryDate.Text).ToString("yyyy/MM/dd");
                         QSORecord.fldTimeOnStr = txtEntryTimeOn.Text;
                     }
                     QSORecord.fldTimeOffStr = txtEntryTimeOff.Text;
@@ -780,8 +773,6 @@ namespace ZalleDor
                     TrackOperatingTime = true;
                     btnOpTime.Text = "Stop tracking op time";
                 }
-
-                LogContactTester.Stop();
             }
         }
 

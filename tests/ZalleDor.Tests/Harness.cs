@@ -91,7 +91,7 @@ namespace ZalleDor.Tests
             form.txtEntryClass.Text = category;
             form.txtEntrySection.Text = section;
             form.txtEntrySpcNum.Text = temperature;
-            KeyPressEventArgs enter = Key(form, "txtEntrySpcNum_KeyPress", form.txtEntrySpcNum, '\r');
+            Key(form, "txtEntrySpcNum_KeyPress", form.txtEntrySpcNum, '\r');
             WaitForSave(form);
         }
 
